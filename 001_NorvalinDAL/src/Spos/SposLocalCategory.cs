@@ -1,0 +1,244 @@
+using System;
+using System.Data;
+using System.Text;
+using System.Data.Common;
+using Microsoft.Practices.EnterpriseLibrary.Data;
+using Norvalin.Model.Spos;
+using System.Collections.Generic;
+namespace Norvalin.DAL.Spos
+{
+    /// <summary>
+    /// 数据访问类:SposLocalCategory
+    /// </summary>
+    public class SposLocalCategory
+    {
+        public SposLocalCategory()
+        { }
+        #region  BasicMethod
+
+        /// <summary>
+        /// 得到最大ID
+        /// </summary>
+        public int GetMaxId()
+        {
+            string sql = "select max(ID)+1 from SposLocalCategory";
+            Database database = DatabaseFactory.CreateDatabase();
+            object obj = database.ExecuteScalar(CommandType.Text, sql);
+            if (obj == null || obj == DBNull.Value)
+            {
+                return 1;
+            }
+            else
+            {
+                return int.Parse(obj.ToString());
+            }
+        }
+        /// <summary>
+        /// 是否存在该记录
+        /// </summary>
+        public bool Exists(int ID)
+        {
+            Database database = DatabaseFactory.CreateDatabase();
+            StringBuilder strSql = new StringBuilder();
+            strSql.Append("select count(1) from SposLocalCategory where ID=@ID ");
+            DbCommand dbCommand = database.GetSqlStringCommand(strSql.ToString());
+            database.AddInParameter(dbCommand, "ID", DbType.Int32, ID);
+
+            int cmdresult;
+            object obj = database.ExecuteScalar(dbCommand);
+            if ((object.Equals(obj, null)) || (object.Equals(obj, DBNull.Value)))
+            {
+                cmdresult = 0;
+            }
+            else
+            {
+                cmdresult = int.Parse(obj.ToString());
+            }
+            if (cmdresult == 0)
+            {
+                return false;
+            }
+            else
+            {
+                return true;
+            }
+        }
+        /// <summary>
+        /// 增加一条数据
+        /// </summary>
+        public int Add(Norvalin.Model.Spos.SposLocalCategory model)
+        {
+            StringBuilder strSql = new StringBuilder();
+            strSql.Append("insert into SposLocalCategory(");
+            strSql.Append("CategoryID,ParentID,Name,NickName,TypeID,SortID)");
+            strSql.Append(" values (");
+            strSql.Append("@CategoryID,@ParentID,@Name,@NickName,@TypeID,@SortID)");
+            strSql.Append(";select @@IDENTITY");
+            Database database = DatabaseFactory.CreateDatabase();
+            DbCommand dbCommand = database.GetSqlStringCommand(strSql.ToString());
+            database.AddInParameter(dbCommand, "CategoryID", DbType.Int32, model.CategoryID);
+            database.AddInParameter(dbCommand, "ParentID", DbType.Int32, model.ParentID);
+            database.AddInParameter(dbCommand, "Name", DbType.AnsiString, model.Name);
+            database.AddInParameter(dbCommand, "NickName", DbType.AnsiString, model.NickName);
+            database.AddInParameter(dbCommand, "TypeID", DbType.Int32, model.TypeID);
+            database.AddInParameter(dbCommand, "SortID", DbType.Int32, model.SortID);
+
+            int result;
+            object obj = database.ExecuteScalar(dbCommand);
+            if (!int.TryParse(obj.ToString(), out result))
+            {
+                return 0;
+            }
+            return result;
+        }
+        /// <summary>
+        /// 更新一条数据
+        /// </summary>
+        public void Update(Norvalin.Model.Spos.SposLocalCategory model)
+        {
+            StringBuilder strSql = new StringBuilder();
+            strSql.Append("update SposLocalCategory set ");
+            strSql.Append("CategoryID=@CategoryID,");
+            strSql.Append("ParentID=@ParentID,");
+            strSql.Append("Name=@Name,");
+            strSql.Append("NickName=@NickName,");
+            strSql.Append("TypeID=@TypeID,");
+            strSql.Append("SortID=@SortID");
+            strSql.Append(" where ID=@ID ");
+            Database database = DatabaseFactory.CreateDatabase();
+            DbCommand dbCommand = database.GetSqlStringCommand(strSql.ToString());
+            database.AddInParameter(dbCommand, "ID", DbType.Int32, model.ID);
+            database.AddInParameter(dbCommand, "CategoryID", DbType.Int32, model.CategoryID);
+            database.AddInParameter(dbCommand, "ParentID", DbType.Int32, model.ParentID);
+            database.AddInParameter(dbCommand, "Name", DbType.AnsiString, model.Name);
+            database.AddInParameter(dbCommand, "NickName", DbType.AnsiString, model.NickName);
+            database.AddInParameter(dbCommand, "TypeID", DbType.Int32, model.TypeID);
+            database.AddInParameter(dbCommand, "SortID", DbType.Int32, model.SortID);
+
+            database.ExecuteNonQuery(dbCommand);
+        }
+
+        /// <summary>
+        /// 删除一条数据
+        /// </summary>
+        public void Delete(int ID)
+        {
+
+            StringBuilder strSql = new StringBuilder();
+            strSql.Append("delete from SposLocalCategory ");
+            strSql.Append(" where ID=@ID ");
+            Database database = DatabaseFactory.CreateDatabase();
+            DbCommand dbCommand = database.GetSqlStringCommand(strSql.ToString());
+            database.AddInParameter(dbCommand, "ID", DbType.Int32, ID);
+
+            database.ExecuteNonQuery(dbCommand);
+        }
+
+        /// <summary>
+        /// 得到一个对象实体
+        /// </summary>
+        public Norvalin.Model.Spos.SposLocalCategory GetModel(int ID)
+        {
+
+            StringBuilder strSql = new StringBuilder();
+            strSql.Append("select ID,CategoryID,ParentID,Name,NickName,TypeID,SortID from SposLocalCategory ");
+            strSql.Append(" where ID=@ID ");
+            Database database = DatabaseFactory.CreateDatabase();
+            DbCommand dbCommand = database.GetSqlStringCommand(strSql.ToString());
+            database.AddInParameter(dbCommand, "ID", DbType.Int32, ID);
+
+            Norvalin.Model.Spos.SposLocalCategory model = null;
+            using (IDataReader dataReader = database.ExecuteReader(dbCommand))
+            {
+                if (dataReader.Read())
+                {
+                    model = ReaderBind(dataReader);
+
+                }
+            }
+            return model;
+        }
+
+        /// <summary>
+        /// 获得数据列表
+        /// </summary>
+        public DataSet GetList(string strWhere)
+        {
+            StringBuilder strSql = new StringBuilder();
+            strSql.Append("select ID,CategoryID,ParentID,Name,NickName,TypeID,SortID ");
+            strSql.Append(" FROM SposLocalCategory ");
+            if (strWhere.Trim() != "")
+            {
+                strSql.Append(" where " + strWhere);
+            }
+            Database database = DatabaseFactory.CreateDatabase();
+            return database.ExecuteDataSet(System.Data.CommandType.Text, strSql.ToString());
+        }
+
+        /// <summary>
+        /// 获得数据列表
+        /// </summary>
+        public List<Norvalin.Model.Spos.SposLocalCategory> GetListArray(string strWhere)
+        {
+            StringBuilder strSql = new StringBuilder();
+            strSql.Append("select ID,CategoryID,ParentID,Name,NickName,TypeID,SortID ");
+            strSql.Append(" FROM SposLocalCategory ");
+            if (strWhere.Trim() != "")
+            {
+                strSql.Append(" where " + strWhere);
+            }
+            List<Norvalin.Model.Spos.SposLocalCategory> list = new List<Norvalin.Model.Spos.SposLocalCategory>();
+
+            Database database = DatabaseFactory.CreateDatabase();
+            using (IDataReader dataReader = database.ExecuteReader(System.Data.CommandType.Text, strSql.ToString()))
+            {
+                while (dataReader.Read())
+                {
+                    list.Add(ReaderBind(dataReader));
+                }
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// 对象实体绑定数据
+        /// </summary>
+        public Norvalin.Model.Spos.SposLocalCategory ReaderBind(IDataReader dataReader)
+        {
+            Norvalin.Model.Spos.SposLocalCategory model = new Norvalin.Model.Spos.SposLocalCategory();
+            object ojb;
+            ojb = dataReader["ID"];
+            if (ojb != null && ojb != DBNull.Value)
+            {
+                model.ID = (int)ojb;
+            }
+            ojb = dataReader["CategoryID"];
+            if (ojb != null && ojb != DBNull.Value)
+            {
+                model.CategoryID = (int)ojb;
+            }
+            ojb = dataReader["ParentID"];
+            if (ojb != null && ojb != DBNull.Value)
+            {
+                model.ParentID = (int)ojb;
+            }
+            model.Name = dataReader["Name"].ToString();
+            model.NickName = dataReader["NickName"].ToString();
+            ojb = dataReader["TypeID"];
+            if (ojb != null && ojb != DBNull.Value)
+            {
+                model.TypeID = (int)ojb;
+            }
+            ojb = dataReader["SortID"];
+            if (ojb != null && ojb != DBNull.Value)
+            {
+                model.SortID = (int)ojb;
+            }
+            return model;
+        }
+
+
+        #endregion  BasicMethod
+
+    }
+}
