@@ -5,7 +5,6 @@ using System.Web.UI.WebControls;
 using Norvalin.BLL.Spos;
 using Norvalin.BLL.Common;
 using Norvalin.BLL.Article;
-using Norvalin.BLL.Users;
 
 namespace Norvalin.WebUI.Admin
 {

@@ -107,7 +107,7 @@ namespace Norvalin.WebUI.Admin
             {
                 try
                 {
-                    tempStr = SposArticleCategory.GetModel(tempId).Name;
+                    tempStr = BLL.Article.SposArticleCategory.GetModel(tempId).Name;
                 }
                 catch { }
             }

@@ -44,7 +44,7 @@ namespace Norvalin.WebUI.Admin
             }
             if (xId > 0)
             {
-                Norvalin.Model.Spos.SposCategory model = SposCategory.GetModel(xId);
+                Norvalin.Model.Spos.SposCategory model = BLL.Spos.SposCategory.GetModel(xId);
                 if (model != null)
                 {
                     txtName.Text = model.Name;
@@ -79,10 +79,10 @@ namespace Norvalin.WebUI.Admin
         /// </summary>
         private void setType(int xId)
         {
-            int pId = SposCategory.GetModel(xId).ParentID;
+            int pId = BLL.Spos.SposCategory.GetModel(xId).ParentID;
             if (pId > 0)
             {
-                int ppId = SposCategory.GetModel(pId).ParentID;
+                int ppId = BLL.Spos.SposCategory.GetModel(pId).ParentID;
                 if (ppId == 0)
                 {
                     ddlParentID.SelectedValue = pId.ToString();
@@ -101,7 +101,7 @@ namespace Norvalin.WebUI.Admin
         /// </summary>
         private void getParentData()
         {
-            ddlParentID.DataSource = SposCategory.GetModelList(" ParentID=0");
+            ddlParentID.DataSource = BLL.Spos.SposCategory.GetModelList(" ParentID=0");
             ddlParentID.DataTextField = "Name";
             ddlParentID.DataValueField = "ID";
             ddlParentID.DataBind();
@@ -127,7 +127,7 @@ namespace Norvalin.WebUI.Admin
             txtParentID.Text = pId;
             if (pId != "0")
             {
-                ddlParentID2.DataSource = SposCategory.GetModelList(" ParentID=" + pId);
+                ddlParentID2.DataSource = BLL.Spos.SposCategory.GetModelList(" ParentID=" + pId);
                 ddlParentID2.DataTextField = "Name";
                 ddlParentID2.DataValueField = "ID";
                 ddlParentID2.DataBind();
@@ -183,12 +183,12 @@ namespace Norvalin.WebUI.Admin
                 if (lblID.Text != "0")
                 {
                     model.ID = Int32.Parse(lblID.Text);
-                    SposCategory.Update(model);
+                    BLL.Spos.SposCategory.Update(model);
                     WebUtils.Alert(this.Page, "修改食谱主分类成功！", false);
                 }
                 else
                 {
-                    SposCategory.Add(model);
+                    BLL.Spos.SposCategory.Add(model);
                     WebUtils.Alert(this.Page, "添加食谱主分类成功！", false);
                 }
             }

@@ -7,7 +7,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using Norvalin.BLL.Common;
 using Norvalin.WebUI.Common;
-using Norvalin.Model.Common;
 using Norvalin.BLL;
 using Norvalin.BLL.Spos;
 

@@ -10,7 +10,7 @@ namespace Norvalin.WebUI.Admin
         protected global::System.Web.UI.WebControls.Label lblCount;
         protected global::System.Web.UI.WebControls.Label lblPageIndex;
         protected global::System.Web.UI.WebControls.Label lblPageCount;
-        protected global::Obrivik.WebLive.AspNetPager Pager1;
+        protected global::Xzq.WebLive.AspNetPager Pager1;
         protected global::System.Web.UI.WebControls.DropDownList ddlPage;
     }
 }

@@ -9,7 +9,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Data.SqlClient;
 using Norvalin.BLL.Common;
 using Norvalin.WebUI.Common;
-using Norvalin.Model.Common;
 using Norvalin.BLL;
 
 namespace Norvalin.WebUI.Admin.Admin

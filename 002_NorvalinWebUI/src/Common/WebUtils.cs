@@ -1,0 +1,131 @@
+using System;
+using System.Configuration;
+using System.Data;
+using System.Text.RegularExpressions;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+
+namespace Norvalin.WebUI.Common
+{
+    /// <summary>
+    /// 页面共用的转换与脚本方法
+    /// </summary>
+    public class WebUtils
+    {
+        /// <summary>
+        /// 字符串转为整数，不能转换时返回默认值
+        /// </summary>
+        public static int StrToInt(string str, int defValue)
+        {
+            int result;
+            return int.TryParse(str, out result) ? result : defValue;
+        }
+
+        /// <summary>
+        /// 字符串（True/False）转为布尔值，不能转换时返回默认值
+        /// </summary>
+        public static bool StrToBool(string str, bool defValue)
+        {
+            bool result;
+            return bool.TryParse(str, out result) ? result : defValue;
+        }
+
+        /// <summary>
+        /// 字符串转为时间，不能转换时返回当前时间
+        /// </summary>
+        public static DateTime ConverToDateTime(string str)
+        {
+            DateTime result;
+            return DateTime.TryParse(str, out result) ? result : DateTime.Now;
+        }
+
+        /// <summary>
+        /// IPv4 地址转为整数（a.b.c.d 为 a*2^24+b*2^16+c*2^8+d），不是IPv4地址时返回0
+        /// </summary>
+        public static long ConvertIP(string ip)
+        {
+            string[] parts = (ip ?? "").Split('.');
+            if (parts.Length != 4) return 0;
+            long result = 0;
+            foreach (string part in parts)
+            {
+                int n;
+                if (!int.TryParse(part, out n) || n < 0 || n > 255) return 0;
+                result = result * 256 + n;
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// 去掉HTML标记，还原字符实体，连续空白合为一个空格
+        /// </summary>
+        public static string NoHTML(string html)
+        {
+            string text = HttpUtility.HtmlDecode(Regex.Replace(html ?? "", "<[^>]*>", ""));
+            return Regex.Replace(text, @"\s+", " ").Trim();
+        }
+
+        /// <summary>
+        /// 弹出提示框；isBack 为真时随后返回上一页
+        /// </summary>
+        public static void Alert(Page page, string msg, bool isBack)
+        {
+            string script = "alert('" + HttpUtility.JavaScriptStringEncode(msg) + "');" + (isBack ? "history.back();" : "");
+            page.ClientScript.RegisterStartupScript(page.GetType(), Guid.NewGuid().ToString(), script, true);
+        }
+
+        /// <summary>
+        /// 关闭对话窗口；isReturn 为真时把值交给打开它的窗口的 setDialogValue
+        /// </summary>
+        public static void CloseDialogAndReturn(bool isReturn, string value, Page page)
+        {
+            string script = isReturn ? "if (window.opener && window.opener.setDialogValue) window.opener.setDialogValue('" + HttpUtility.JavaScriptStringEncode(value) + "');" : "";
+            page.ClientScript.RegisterStartupScript(page.GetType(), "CloseDialog", script + "window.close();", true);
+        }
+
+        /// <summary>
+        /// 设置页面标题（Title）或加入 meta 标记（Keywords、Description）；append 为真时在值后接上站点同名设置
+        /// </summary>
+        public static void AddMetaTag(string name, string value, Page page, bool append)
+        {
+            string content = value ?? "";
+            if (append)
+            {
+                string setting = ConfigurationManager.AppSettings[name] ?? "";
+                content = content.Length > 0 && setting.Length > 0 ? content + "-" + setting : content + setting;
+            }
+            if (name == "Title")
+                page.Title = content;
+            else
+                page.Header.Controls.Add(new HtmlMeta { Name = name, Content = content });
+        }
+
+        /// <summary>
+        /// 适合季节表（Name列）
+        /// </summary>
+        public static DataTable getFitSeasondt()
+        {
+            return NameTable("春", "夏", "秋", "冬");
+        }
+
+        /// <summary>
+        /// 适合时间表（Name列）
+        /// </summary>
+        public static DataTable getFitTime()
+        {
+            return NameTable("早餐", "午餐", "晚餐", "夜宵");
+        }
+
+        private static DataTable NameTable(params string[] names)
+        {
+            DataTable dt = new DataTable();
+            dt.Columns.Add("Name");
+            foreach (string name in names)
+            {
+                dt.Rows.Add(name);
+            }
+            return dt;
+        }
+    }
+}

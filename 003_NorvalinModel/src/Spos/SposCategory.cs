@@ -1,0 +1,17 @@
+using System;
+
+namespace Norvalin.Model.Spos
+{
+    /// <summary>
+    /// 实体类:SposCategory
+    /// </summary>
+    public class SposCategory
+    {
+        public int ID { get; set; }
+        public int ParentID { get; set; }
+        public string Name { get; set; } = "";
+        public string NickName { get; set; } = "";
+        public int TypeID { get; set; }
+        public int SortID { get; set; }
+    }
+}
