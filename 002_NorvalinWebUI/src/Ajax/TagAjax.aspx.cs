@@ -17,6 +17,7 @@ namespace Norvalin.WebUI.Ajax
         protected void Page_Load(object sender, EventArgs e)
         {
             Response.Cache.SetNoStore();
+            Response.ContentEncoding = Encoding.GetEncoding("gb2312");
             string Tag = Request.QueryString["t"] ?? "";
             if (Tag.Trim() != "")
             {

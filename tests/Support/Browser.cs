@@ -1,0 +1,153 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+using System.Web;
+
+namespace Norvalin.Tests.Support
+{
+    /// <summary>
+    /// 测试用的浏览器：保存 Cookie，取页面，像用户那样回发页面上的表单
+    /// </summary>
+    public class Browser
+    {
+        public static readonly string Root = ConfigurationManager.AppSettings["SiteUrl"];
+        public readonly CookieContainer Cookies = new CookieContainer();
+        private readonly HttpClient client;
+
+        public HttpResponseMessage Response { get; private set; }
+        public string Html { get; private set; }
+        public string Path { get; private set; }
+
+        public Browser(bool followRedirects = true)
+        {
+            client = new HttpClient(new HttpClientHandler { CookieContainer = Cookies, AllowAutoRedirect = followRedirects });
+        }
+
+        public string Get(string path)
+        {
+            return Send(path, new HttpRequestMessage(HttpMethod.Get, Root + path));
+        }
+
+        /// <summary>
+        /// 回发当前页的表单：先取表单原有的值，再按 values 改写（键可只写控件 ID，值为 null 时不提交），
+        /// button 为提交按钮（图片按钮附坐标）或 __doPostBack 的目标
+        /// </summary>
+        public string Submit(string button, Dictionary<string, string> values = null, string fileField = null, string fileName = null, string contentType = null, byte[] file = null)
+        {
+            List<KeyValuePair<string, string>> fields = Fields(out List<string> allNames, out Dictionary<string, string> types);
+            Func<string, string> resolve = key => allNames.FirstOrDefault(n => n == key || n.EndsWith("$" + key)) ?? key;
+            foreach (KeyValuePair<string, string> v in values ?? new Dictionary<string, string>())
+            {
+                string name = resolve(v.Key);
+                fields.RemoveAll(f => f.Key == name);
+                if (v.Value != null) fields.Add(new KeyValuePair<string, string>(name, v.Value));
+            }
+            if (button != null)
+            {
+                string name = resolve(button);
+                types.TryGetValue(name, out string type);
+                if (type == "submit")
+                    fields.Add(new KeyValuePair<string, string>(name, Attr(Regex.Match(Html, "<input[^>]*name=\"" + Regex.Escape(name) + "\"[^>]*>").Value, "value") ?? ""));
+                else if (type == "image")
+                {
+                    fields.Add(new KeyValuePair<string, string>(name + ".x", "1"));
+                    fields.Add(new KeyValuePair<string, string>(name + ".y", "1"));
+                }
+                else
+                {
+                    fields.RemoveAll(f => f.Key == "__EVENTTARGET");
+                    fields.Add(new KeyValuePair<string, string>("__EVENTTARGET", name));
+                }
+            }
+            string action = HttpUtility.HtmlDecode(Attr(Regex.Match(Html, "<form[^>]*>").Value, "action") ?? "");
+            string target = action.StartsWith("/") ? action.Substring(1) : Path.Substring(0, Path.LastIndexOf('/') + 1) + action.TrimStart('.', '/');
+            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, Root + target);
+            if (file == null)
+                request.Content = new FormUrlEncodedContent(fields);
+            else
+            {
+                MultipartFormDataContent content = new MultipartFormDataContent();
+                foreach (KeyValuePair<string, string> f in fields)
+                    content.Add(new StringContent(f.Value), "\"" + f.Key + "\"");
+                ByteArrayContent part = new ByteArrayContent(file);
+                part.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue(contentType);
+                content.Add(part, "\"" + resolve(fileField) + "\"", "\"" + fileName + "\"");
+                request.Content = content;
+            }
+            return Send(target, request);
+        }
+
+        /// <summary>
+        /// 页面中 marker 之后第一个 __doPostBack 链接的目标（如列表中某行的删除按钮）
+        /// </summary>
+        public string PostBackTarget(string marker, string idPart)
+        {
+            int at = Html.IndexOf(marker, StringComparison.Ordinal);
+            if (at < 0) throw new InvalidOperationException(marker + " not on the page");
+            return Regex.Match(Html.Substring(at), "__doPostBack\\(&#39;([^&]*" + idPart + ")&#39;|__doPostBack\\('([^']*" + idPart + ")'")
+                .Groups.Cast<Group>().Skip(1).First(g => g.Success).Value;
+        }
+
+        /// <summary>
+        /// 当前页表单中控件的值（名称可只写控件 ID）
+        /// </summary>
+        public string Value(string id)
+        {
+            List<KeyValuePair<string, string>> fields = Fields(out List<string> names, out Dictionary<string, string> types);
+            return fields.Where(f => f.Key == id || f.Key.EndsWith("$" + id)).Select(f => f.Value).FirstOrDefault();
+        }
+
+        private string Send(string path, HttpRequestMessage request)
+        {
+            Response = client.SendAsync(request).Result;
+            Html = Response.Content.ReadAsStringAsync().Result;
+            Uri uri = Response.RequestMessage.RequestUri;
+            Path = uri.AbsolutePath.TrimStart('/') + uri.Query;
+            if (Path.IndexOf('?') >= 0) Path = Path.Substring(0, Path.IndexOf('?'));
+            return Html;
+        }
+
+        private List<KeyValuePair<string, string>> Fields(out List<string> allNames, out Dictionary<string, string> types)
+        {
+            List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
+            allNames = new List<string>();
+            types = new Dictionary<string, string>();
+            foreach (Match m in Regex.Matches(Html, "<input[^>]*>|<select[^>]*>.*?</select>|<textarea[^>]*>.*?</textarea>", RegexOptions.Singleline))
+            {
+                string tag = Regex.Match(m.Value, "^<[^>]*>").Value;
+                string name = Attr(tag, "name");
+                if (name == null) continue;
+                allNames.Add(name);
+                if (tag.Contains("disabled=")) continue;
+                if (m.Value.StartsWith("<select"))
+                {
+                    Match option = Regex.Match(m.Value, "<option[^>]*selected[^>]*>");
+                    if (!option.Success) option = Regex.Match(m.Value, "<option[^>]*>");
+                    if (option.Success) fields.Add(new KeyValuePair<string, string>(name, HttpUtility.HtmlDecode(Attr(option.Value, "value"))));
+                    continue;
+                }
+                if (m.Value.StartsWith("<textarea"))
+                {
+                    fields.Add(new KeyValuePair<string, string>(name, HttpUtility.HtmlDecode(Regex.Match(m.Value, ">(.*)</textarea>", RegexOptions.Singleline).Groups[1].Value).TrimStart('\r', '\n')));
+                    continue;
+                }
+                string type = (Attr(tag, "type") ?? "text").ToLowerInvariant();
+                types[name] = type;
+                if (type == "submit" || type == "image" || type == "button" || type == "file") continue;
+                if ((type == "checkbox" || type == "radio") && !tag.Contains("checked")) continue;
+                fields.Add(new KeyValuePair<string, string>(name, HttpUtility.HtmlDecode(Attr(tag, "value") ?? (type == "checkbox" || type == "radio" ? "on" : ""))));
+            }
+            return fields;
+        }
+
+        private static string Attr(string tag, string name)
+        {
+            Match m = Regex.Match(tag, "\\s" + name + "=\"([^\"]*)\"");
+            return m.Success ? m.Groups[1].Value : null;
+        }
+    }
+}
