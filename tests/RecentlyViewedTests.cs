@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Web;
 using Norvalin.WebUI.Common;
@@ -12,11 +13,30 @@ namespace Norvalin.Tests
     {
         private static System.Data.DataTable Read(string cookie)
         {
-            HttpRequest request = new HttpRequest("", "http://localhost/spulist.aspx", "");
-            if (cookie != null)
-                request.Cookies.Add(new HttpCookie("cookRecently", HttpUtility.UrlEncode(cookie)));
-            HttpContext.Current = new HttpContext(request, new HttpResponse(new StringWriter()));
-            return DataAgent.getRecentlydt();
+            // System.Web 一旦在本应用域中启用，ConfigurationManager 就改读站点配置，
+            // 其后的数据库测试便找不到连接字符串，所以在单独的应用域中读取
+            AppDomain domain = AppDomain.CreateDomain("cookie", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                CookieReader reader = (CookieReader)domain.CreateInstanceAndUnwrap(typeof(CookieReader).Assembly.FullName, typeof(CookieReader).FullName);
+                return reader.Read(cookie);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        public class CookieReader : MarshalByRefObject
+        {
+            public System.Data.DataTable Read(string cookie)
+            {
+                HttpRequest request = new HttpRequest("", "http://localhost/spulist.aspx", "");
+                if (cookie != null)
+                    request.Cookies.Add(new HttpCookie("cookRecently", HttpUtility.UrlEncode(cookie)));
+                HttpContext.Current = new HttpContext(request, new HttpResponse(new StringWriter()));
+                return DataAgent.getRecentlydt();
+            }
         }
 
         [Fact]

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
-using System.Web;
 
 namespace Norvalin.Tests.Support
 {
@@ -63,7 +62,7 @@ namespace Norvalin.Tests.Support
                     fields.Add(new KeyValuePair<string, string>("__EVENTTARGET", name));
                 }
             }
-            string action = HttpUtility.HtmlDecode(Attr(Regex.Match(Html, "<form[^>]*>").Value, "action") ?? "");
+            string action = WebUtility.HtmlDecode(Attr(Regex.Match(Html, "<form[^>]*>").Value, "action") ?? "");
             string target = action.StartsWith("/") ? action.Substring(1) : Path.Substring(0, Path.LastIndexOf('/') + 1) + action.TrimStart('.', '/');
             HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, Root + target);
             if (file == null)
@@ -127,19 +126,19 @@ namespace Norvalin.Tests.Support
                 {
                     Match option = Regex.Match(m.Value, "<option[^>]*selected[^>]*>");
                     if (!option.Success) option = Regex.Match(m.Value, "<option[^>]*>");
-                    if (option.Success) fields.Add(new KeyValuePair<string, string>(name, HttpUtility.HtmlDecode(Attr(option.Value, "value"))));
+                    if (option.Success) fields.Add(new KeyValuePair<string, string>(name, WebUtility.HtmlDecode(Attr(option.Value, "value"))));
                     continue;
                 }
                 if (m.Value.StartsWith("<textarea"))
                 {
-                    fields.Add(new KeyValuePair<string, string>(name, HttpUtility.HtmlDecode(Regex.Match(m.Value, ">(.*)</textarea>", RegexOptions.Singleline).Groups[1].Value).TrimStart('\r', '\n')));
+                    fields.Add(new KeyValuePair<string, string>(name, WebUtility.HtmlDecode(Regex.Match(m.Value, ">(.*)</textarea>", RegexOptions.Singleline).Groups[1].Value).TrimStart('\r', '\n')));
                     continue;
                 }
                 string type = (Attr(tag, "type") ?? "text").ToLowerInvariant();
                 types[name] = type;
                 if (type == "submit" || type == "image" || type == "button" || type == "file") continue;
                 if ((type == "checkbox" || type == "radio") && !tag.Contains("checked")) continue;
-                fields.Add(new KeyValuePair<string, string>(name, HttpUtility.HtmlDecode(Attr(tag, "value") ?? (type == "checkbox" || type == "radio" ? "on" : ""))));
+                fields.Add(new KeyValuePair<string, string>(name, WebUtility.HtmlDecode(Attr(tag, "value") ?? (type == "checkbox" || type == "radio" ? "on" : ""))));
             }
             return fields;
         }

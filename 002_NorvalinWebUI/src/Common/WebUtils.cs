@@ -1,6 +1,7 @@
 using System;
 using System.Configuration;
 using System.Data;
+using System.Net;
 using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.UI;
@@ -62,7 +63,7 @@ namespace Norvalin.WebUI.Common
         /// </summary>
         public static string NoHTML(string html)
         {
-            string text = HttpUtility.HtmlDecode(Regex.Replace(html ?? "", "<[^>]*>", ""));
+            string text = WebUtility.HtmlDecode(Regex.Replace(html ?? "", "<[^>]*>", ""));
             return Regex.Replace(text, @"\s+", " ").Trim();
         }
 
