@@ -51,7 +51,7 @@ namespace Xzq.WebLive
                 if (i == Math.Max(current, 1))
                     writer.Write("<span>" + i + "</span> ");
                 else
-                    writer.Write("<a href=\"" + Page.Request.Path + "?" + query + "page=" + i + "\">" + i + "</a> ");
+                    writer.Write("<a href=\"" + HttpUtility.HtmlAttributeEncode(Page.Request.Path + "?" + query + "page=" + i) + "\">" + i + "</a> ");
             }
             writer.Write("</div>");
         }

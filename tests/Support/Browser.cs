@@ -9,13 +9,14 @@ using System.Text.RegularExpressions;
 namespace Norvalin.Tests.Support
 {
     /// <summary>
-    /// 测试用的浏览器：保存 Cookie，取页面，像用户那样回发页面上的表单
+    /// 测试用的浏览器：像浏览器那样保存 Cookie（值中可有逗号）、跟随转向，取页面，回发页面上的表单
     /// </summary>
     public class Browser
     {
         public static readonly string Root = ConfigurationManager.AppSettings["SiteUrl"];
-        public readonly CookieContainer Cookies = new CookieContainer();
-        private readonly HttpClient client;
+        public readonly Dictionary<string, string> Cookies = new Dictionary<string, string>();
+        private readonly HttpClient client = new HttpClient(new HttpClientHandler { UseCookies = false, AllowAutoRedirect = false });
+        private readonly bool followRedirects;
 
         public HttpResponseMessage Response { get; private set; }
         public string Html { get; private set; }
@@ -23,7 +24,7 @@ namespace Norvalin.Tests.Support
 
         public Browser(bool followRedirects = true)
         {
-            client = new HttpClient(new HttpClientHandler { CookieContainer = Cookies, AllowAutoRedirect = followRedirects });
+            this.followRedirects = followRedirects;
         }
 
         public string Get(string path)
@@ -102,11 +103,30 @@ namespace Norvalin.Tests.Support
 
         private string Send(string path, HttpRequestMessage request)
         {
-            Response = client.SendAsync(request).Result;
+            while (true)
+            {
+                if (Cookies.Count > 0)
+                    request.Headers.Add("Cookie", string.Join("; ", Cookies.Select(c => c.Key + "=" + c.Value)));
+                Response = client.SendAsync(request).Result;
+                if (Response.Headers.TryGetValues("Set-Cookie", out IEnumerable<string> setCookies))
+                {
+                    foreach (string setCookie in setCookies)
+                    {
+                        string pair = setCookie.Split(';')[0];
+                        string name = pair.Substring(0, pair.IndexOf('=')).Trim();
+                        Match expires = Regex.Match(setCookie, "expires=([^;]*)", RegexOptions.IgnoreCase);
+                        if (expires.Success && DateTime.Parse(expires.Groups[1].Value) < DateTime.Now)
+                            Cookies.Remove(name);
+                        else
+                            Cookies[name] = pair.Substring(pair.IndexOf('=') + 1);
+                    }
+                }
+                Uri uri = Response.RequestMessage.RequestUri;
+                Path = uri.AbsolutePath.TrimStart('/');
+                if (!followRedirects || (int)Response.StatusCode < 300 || (int)Response.StatusCode > 399) break;
+                request = new HttpRequestMessage(HttpMethod.Get, new Uri(uri, Response.Headers.Location));
+            }
             Html = Response.Content.ReadAsStringAsync().Result;
-            Uri uri = Response.RequestMessage.RequestUri;
-            Path = uri.AbsolutePath.TrimStart('/') + uri.Query;
-            if (Path.IndexOf('?') >= 0) Path = Path.Substring(0, Path.IndexOf('?'));
             return Html;
         }
 

@@ -26,6 +26,16 @@ namespace Norvalin.Tests.Support
         }
 
         /// <summary>
+        /// 经业务层加入一个食谱，返回其 ID
+        /// </summary>
+        public static int AddRecipe(string title, System.Action<Model.Spos.Spos> set = null)
+        {
+            Model.Spos.Spos model = new Model.Spos.Spos { Title = title, CreateDT = System.DateTime.Now, UpdateDT = System.DateTime.Now };
+            set?.Invoke(model);
+            return BLL.Spos.Spos.Add(model);
+        }
+
+        /// <summary>
         /// 每次调用不同的名称，使测试数据互不相扰
         /// </summary>
         public static string Unique(string prefix)
