@@ -63,7 +63,7 @@ namespace Norvalin.WebUI
             catch { }
             try
             {
-                txtDescription.Text = WebConf.ConfigGetString(Server.MapPath("./") + "Web.config", xPath, "Description", "value");
+                txtDataPath.Text = WebConf.ConfigGetString(Server.MapPath("./") + "Web.config", xPath, "dataPath", "value");
             }
             catch { }
             try

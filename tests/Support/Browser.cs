@@ -22,6 +22,34 @@ namespace Norvalin.Tests.Support
         public string Html { get; private set; }
         public string Path { get; private set; }
 
+        /// <summary>
+        /// 转向回应所指的路径（如 /Admin/Logout.aspx）
+        /// </summary>
+        public string RedirectPath
+        {
+            get { return new Uri(Response.RequestMessage.RequestUri, Response.Headers.Location).AbsolutePath; }
+        }
+
+        /// <summary>
+        /// 站点的文件夹 002_NorvalinWebUI/src
+        /// </summary>
+        public static readonly string SiteFolder = System.IO.Path.GetFullPath(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../002_NorvalinWebUI/src/"));
+
+        /// <summary>
+        /// 经 Admin/Logon.aspx 登录的浏览器：自己写入验证码 Cookie yzmcode，再填同样的验证码
+        /// </summary>
+        public static Browser SignIn(string account = "admin", string password = "admin", bool followRedirects = true, bool remember = false)
+        {
+            Browser browser = new Browser(followRedirects);
+            browser.Get("Admin/Logon.aspx");
+            browser.Cookies["yzmcode"] = "2468";
+            browser.Submit("ibtnSubmit", new Dictionary<string, string>
+            {
+                { "txtUserName", account }, { "txtPassword", password }, { "txtCode", "2468" }, { "cbCook", remember ? "on" : null }
+            });
+            return browser;
+        }
+
         public Browser(bool followRedirects = true)
         {
             this.followRedirects = followRedirects;

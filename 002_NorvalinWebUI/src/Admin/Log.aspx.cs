@@ -44,7 +44,7 @@ namespace Norvalin.WebUI.Admin
                                 dr["method"] = arr[4];
                                 dr["csuri"] = arr[5];
                                 dr["csIP"] = arr[9];
-                                dr["csAgent"] = this.GetSelectName(arr[10].ToLower());
+                                dr["csAgent"] = sWhere;
                                 dr["csstatus"] = arr[11];
                                 dt.Rows.Add(dr);
                             }

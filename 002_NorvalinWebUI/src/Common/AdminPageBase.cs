@@ -18,7 +18,7 @@ namespace Norvalin.WebUI.Common
                     System.Web.HttpContext.Current.Response.Redirect("../");
             }
             else
-                System.Web.HttpContext.Current.Response.Redirect("Logout.aspx");
+                System.Web.HttpContext.Current.Response.Redirect("~/Admin/Logout.aspx");
         }
     }
 }
