@@ -72,7 +72,9 @@ namespace Norvalin.Tests.Support
             {
                 string name = resolve(v.Key);
                 fields.RemoveAll(f => f.Key == name);
-                if (v.Value != null) fields.Add(new KeyValuePair<string, string>(name, v.Value));
+                // 勾选复选框时如浏览器一样提交它自己的 value
+                string value = v.Value == "on" && types.TryGetValue(name, out string t) && t == "checkbox" ? Attr(Regex.Match(Html, "<input[^>]*name=\"" + Regex.Escape(name) + "\"[^>]*>").Value, "value") ?? "on" : v.Value;
+                if (value != null) fields.Add(new KeyValuePair<string, string>(name, value));
             }
             if (button != null)
             {

@@ -1,0 +1,27 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Spos.aspx.cs" Inherits="Norvalin.WebUI.Admin.Spos" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+    <meta http-equiv="Content-Type" content="text/html; charset=utf-8" />
+    <title>食谱管理</title>
+    <link href="css/admin.css" rel="stylesheet" type="text/css" />
+</head>
+<body>
+    <form id="form1" runat="server">
+    <h2>食谱管理</h2>
+    <div class="bar">标题：<asp:TextBox ID="txtTag" runat="server" /> <asp:Button ID="btnSearch" runat="server" Text="查询" OnClick="btnSearch_Click" /> <a href="SposAdd.aspx">添加食谱</a></div>
+    <table class="list">
+        <tr><th>ID</th><th>标题</th><th>分类</th><th>操作</th></tr>
+        <asp:Repeater ID="rptData" runat="server"><ItemTemplate>
+        <tr><td><%# Eval("ID") %></td><td><%# GetTitleTag(Eval("Title").ToString()) %></td>
+            <td><%# setCategoryString(Eval("CategoryName").ToString(), Eval("LocalCategoryName").ToString(), Eval("SposFunctionCategoryName").ToString(), Eval("OtherCategoryName").ToString()) %></td>
+            <td><a href="SposAdd.aspx?id=<%# Eval("ID") %>&amp;p=<%# lblPageIndex.Text %>">修改</a>
+                <asp:LinkButton ID="lbtnDelete" runat="server" CommandArgument='<%# Eval("ID") %>' OnClick="lbtnDelete_Click" OnClientClick="return confirm('确定删除吗？');">删除</asp:LinkButton></td></tr>
+        </ItemTemplate></asp:Repeater>
+    </table>
+    <div class="bar">共 <asp:Label ID="lblCount" runat="server" /> 条，第 <asp:Label ID="lblPageIndex" runat="server" />/<asp:Label ID="lblPageCount" runat="server" /> 页
+        <xzq:AspNetPager ID="Pager1" runat="server" PageSize="20" />
+        转到 <asp:DropDownList ID="ddlPage" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddlPage_SelectedIndexChanged" /> 页</div>
+    </form>
+</body>
+</html>

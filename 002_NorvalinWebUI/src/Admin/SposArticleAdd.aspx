@@ -1,0 +1,37 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="SposArticleAdd.aspx.cs" Inherits="Norvalin.WebUI.Admin.SposArticleAdd" ValidateRequest="false" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+    <meta http-equiv="Content-Type" content="text/html; charset=utf-8" />
+    <title>添加/修改资讯</title>
+    <link href="css/admin.css" rel="stylesheet" type="text/css" />
+</head>
+<body>
+    <form id="form1" runat="server">
+    <h2>添加/修改资讯</h2>
+    <asp:Label ID="lblID" runat="server" Visible="false" /><asp:Label ID="lblUserID" runat="server" Visible="false" /><asp:Label ID="lblIsUser" runat="server" Visible="false" />
+    <table class="form">
+        <tr><td class="label">标题：</td><td><asp:TextBox ID="txtTitle" runat="server" Columns="50" />
+            <asp:RequiredFieldValidator ID="RFV1" runat="server" ControlToValidate="txtTitle" ErrorMessage="请填写标题" /></td></tr>
+        <tr><td class="label">分类：</td><td><asp:DropDownList ID="ddlCategoryID" runat="server" /></td></tr>
+        <tr><td class="label">属性：</td><td><asp:CheckBox ID="cbxIsTop" runat="server" Text="推荐" /></td></tr>
+        <tr><td class="label">标签：</td><td>
+            <asp:Panel ID="lblTag" runat="server" Visible="false">
+                <asp:Repeater ID="rptTag" runat="server"><ItemTemplate><asp:CheckBox ID="cbxDel" runat="server" Text='<%# Eval("TagName") %>' /><asp:Label ID="lblID" runat="server" Visible="false" Text='<%# Eval("ID") %>' /> </ItemTemplate></asp:Repeater>
+                <asp:LinkButton ID="lblDeleteTag" runat="server" OnClick="lblDeleteTag_Click" CausesValidation="false">删除选中的标签</asp:LinkButton>
+            </asp:Panel>
+            新标签：<asp:TextBox ID="txtSposTag" runat="server" Columns="40" />（多个以逗号分隔）</td></tr>
+        <tr><td class="label">内容：</td><td><dtb:WebEditor ID="txtContent" runat="server" Rows="12" Columns="80" /></td></tr>
+        <tr><td class="label">来源：</td><td><asp:TextBox ID="txtDataSource" runat="server" /> 作者：<asp:TextBox ID="txtAuthor" runat="server" /></td></tr>
+        <tr><td class="label">图片：</td><td>
+            <asp:Label ID="lblImgPic" runat="server" Visible="false"><asp:ImageButton ID="imgPic" runat="server" OnClick="imgPic_Click" CausesValidation="false" ToolTip="点击删除图片" /> 点击图片删除<br /></asp:Label>
+            <asp:TextBox ID="txtPic" runat="server" Columns="50" /> <asp:FileUpload ID="File1" runat="server" />
+            <asp:LinkButton ID="lbtnUpdatePic" runat="server" OnClick="lbtnUpdatePic_Click" CausesValidation="false">上传</asp:LinkButton><br />
+            <asp:CheckBox ID="cbxSY" runat="server" Text="加水印" /> 水印文字：<asp:TextBox ID="txtSYFont" runat="server" />
+            <asp:CheckBox ID="cbxSLT" runat="server" Text="生成缩略图" Checked="true" /> 宽 <asp:TextBox ID="txtSLTW" runat="server" Text="150" Columns="4" /> 高 <asp:TextBox ID="txtSLTH" runat="server" Text="113" Columns="4" /></td></tr>
+        <tr><td class="label">发布时间：</td><td><asp:TextBox ID="txtDatetime" runat="server" /></td></tr>
+        <tr><td></td><td><asp:Button ID="btnSubmit" runat="server" Text=" 添加 " OnClick="btnSubmit_Click" /> <asp:Button ID="btnBreak" runat="server" Text=" 返回 " OnClick="btnBreak_Click" CausesValidation="false" /></td></tr>
+    </table>
+    </form>
+</body>
+</html>
