@@ -54,7 +54,7 @@ namespace Norvalin.WebUI.Admin
 
                     if (model.TypeID > 3)
                     {
-                        ddlTypeID.SelectedValue = "4";
+                        ddlTypeID.SelectedValue = "-1";
                         txtTypeID.Text = model.TypeID.ToString();
                         txtTypeID.Visible = true;
                     }

@@ -62,7 +62,7 @@ namespace Norvalin.WebUI.Admin
                     txtParentID.Text = tModel.ParentID.ToString();
                     txtNickName.Text = tModel.NickName;
                     if (tModel.TypeID > 3) {
-                        ddlTypeID.SelectedValue = "4";
+                        ddlTypeID.SelectedValue = "-1";
                         txtTypeID.Text = tModel.TypeID.ToString();
                         txtTypeID.Visible = true;
                     } else {
@@ -169,6 +169,7 @@ namespace Norvalin.WebUI.Admin
             tModel.ParentID = int.Parse(this.txtParentID.Text);
             tModel.Name = this.txtName.Text;
             tModel.NickName = this.txtNickName.Text;
+            tModel.CategoryID = WebUtils.StrToInt(ddlMCategory.SelectedValue, 0);
             if (ddlTypeID.SelectedValue != "-1") tModel.TypeID = WebUtils.StrToInt(ddlTypeID.SelectedValue, 0); else tModel.TypeID = WebUtils.StrToInt(txtTypeID.Text, 0);
             tModel.SortID = int.Parse(this.txtSortID.Text);
 

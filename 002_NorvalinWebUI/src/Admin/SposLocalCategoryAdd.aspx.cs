@@ -54,7 +54,7 @@ namespace Norvalin.WebUI.Admin
                     this.txtNickName.Text = dataInfo.NickName;
                     if (dataInfo.TypeID > 3)
                     {
-                        this.ddlTypeID.SelectedValue = "4";
+                        this.ddlTypeID.SelectedValue = "-1";
                         this.txtTypeID.Text = dataInfo.TypeID.ToString();
                         this.txtTypeID.Visible = true;
                     }
@@ -143,6 +143,7 @@ namespace Norvalin.WebUI.Admin
             dataInfo.ParentID = int.Parse(this.txtParentID.Text);
             dataInfo.Name = this.txtName.Text;
             dataInfo.NickName = this.txtNickName.Text;
+            dataInfo.CategoryID = WebUtils.StrToInt(ddlMCategory.SelectedValue, 0);
             if (ddlTypeID.SelectedValue != "-1")
                 dataInfo.TypeID = WebUtils.StrToInt(ddlTypeID.SelectedValue, 0);
             else

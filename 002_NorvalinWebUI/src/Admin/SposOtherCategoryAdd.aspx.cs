@@ -54,7 +54,7 @@ namespace Norvalin.WebUI.Admin
                     txtNickName.Text = model.NickName;
                     if (model.TypeID > 3)
                     {
-                        ddlTypeID.SelectedValue = "4";
+                        ddlTypeID.SelectedValue = "-1";
                         txtTypeID.Text = model.TypeID.ToString();
                         txtTypeID.Visible = true;
                     }
@@ -150,6 +150,7 @@ namespace Norvalin.WebUI.Admin
             model.ParentID = int.Parse(txtParentID.Text);
             model.Name = txtName.Text;
             model.NickName = txtNickName.Text;
+            model.CategoryID = Common.WebUtils.StrToInt(ddlMCategory.SelectedValue, 0);
             if (ddlTypeID.SelectedValue != "-1")
                 model.TypeID = Common.WebUtils.StrToInt(ddlTypeID.SelectedValue, 0);
             else
