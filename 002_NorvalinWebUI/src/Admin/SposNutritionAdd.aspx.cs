@@ -225,6 +225,8 @@ namespace Norvalin.WebUI.Admin
         }
         protected void lbtnUpdatePic_Click(object sender, EventArgs e)
         {
+            string pic = WebUtils.UploadPic(this.Page, File1, "file/nut/Pic/");
+            if (pic.Length > 0) txtPic.Text = pic;
         }
     }
 }

@@ -246,7 +246,8 @@ namespace Norvalin.WebUI.Admin
 
         protected void lbtnUpdatePic_Click(object sender, EventArgs e)
         {
-
+            string pic = Norvalin.WebUI.Common.WebUtils.UploadPic(this.Page, File1, "file/stuff/Pic/");
+            if (pic.Length > 0) txtPic.Text = pic;
         }
 
     }

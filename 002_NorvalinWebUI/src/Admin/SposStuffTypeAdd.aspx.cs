@@ -39,7 +39,7 @@ namespace Norvalin.WebUI.Admin
 
             if(xId > 0)
             {
-                SposStuffType xModel = Norvalin.BLL.Spos.SposStuffType.GetModel(xId);
+                Norvalin.Model.Spos.SposStuffType xModel = Norvalin.BLL.Spos.SposStuffType.GetModel(xId);
                 if(xModel != null)
                 {
                     txtName.Text = xModel.Name;
@@ -122,7 +122,7 @@ namespace Norvalin.WebUI.Admin
 
         protected void btnSubmit_Click(object sender, EventArgs e)
         {
-            SposStuffType model = new SposStuffType();
+            Norvalin.Model.Spos.SposStuffType model = new Norvalin.Model.Spos.SposStuffType();
             model.Name = txtName.Text;
             model.SortID = int.Parse(txtSortID.Text);
             model.TypeID = 0;

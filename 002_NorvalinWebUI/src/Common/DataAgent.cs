@@ -35,7 +35,8 @@ namespace Norvalin.WebUI.Common
         private static void getSposNutritionTypeF(int xId, string PathStr, string inStr, out string RetStr)
         {
             Norvalin.Model.Spos.SposNutritionType sModel = Norvalin.BLL.Spos.SposNutritionType.GetModel(xId);
-            if (sModel.ParentID > 0)
+            if (sModel == null) RetStr = inStr;
+            else if (sModel.ParentID > 0)
             {
                 if (inStr.Length > 0) RetStr = sModel.Name + PathStr + inStr;
                 else RetStr = sModel.Name;

@@ -1,11 +1,13 @@
 using System;
 using System.Configuration;
 using System.Data;
+using System.IO;
 using System.Net;
 using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
 
 namespace Norvalin.WebUI.Common
 {
@@ -100,6 +102,34 @@ namespace Norvalin.WebUI.Common
                 page.Title = content;
             else
                 page.Header.Controls.Add(new HtmlMeta { Name = name, Content = content });
+        }
+
+        /// <summary>
+        /// 上传图片到站点根目录下的 picPath 文件夹，成功时返回图片路径（picPath+文件名），否则提示原因并返回空串
+        /// </summary>
+        public static string UploadPic(Page page, FileUpload file, string picPath)
+        {
+            if (file.PostedFile == null || file.PostedFile.FileName.Trim().Length == 0)
+            {
+                Alert(page, "请选择要上传的文件", false);
+                return "";
+            }
+            string type = file.PostedFile.ContentType;
+            if (type.IndexOf("jpeg") >= 0 || type.IndexOf("bmp") >= 0 || type.IndexOf("gif") >= 0 || type.IndexOf("png") >= 0)
+            {
+                try
+                {
+                    System.Drawing.Image.FromStream(file.PostedFile.InputStream).Dispose();
+                    string fileName = DateTime.Now.ToString("yyyyMMdd") + new Random().Next(10000).ToString("0000") + Path.GetExtension(file.PostedFile.FileName);
+                    Directory.CreateDirectory(page.Server.MapPath("~/" + picPath));
+                    file.PostedFile.SaveAs(page.Server.MapPath("~/" + picPath + fileName));
+                    Alert(page, "上传文件成功!", false);
+                    return picPath + fileName;
+                }
+                catch { }
+            }
+            Alert(page, "请选择图片文件(BMP,JPG,GIF,PNG)", false);
+            return "";
         }
 
         /// <summary>
