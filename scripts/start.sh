@@ -62,7 +62,11 @@ CONF
 nginx -c "$run/nginx.conf" >"$run/nginx.log" 2>&1 &
 
 for i in $(seq 120); do
-  [ "$(curl -s -o /dev/null -m 60 -w "%{http_code}" http://127.0.0.1:8080/Ajax/TagAjax.aspx)" = 200 ] && break
+  if [ "$(curl -s -o /dev/null -m 60 -w "%{http_code}" http://127.0.0.1:8080/Ajax/TagAjax.aspx)" = 200 ]; then
+    echo "Norvalin is running at http://127.0.0.1:8080/ (scripts/stop.sh stops it)"
+    exit 0
+  fi
   sleep 1
 done
-echo "Norvalin is running at http://127.0.0.1:8080/ (scripts/stop.sh stops it)"
+echo "the site did not start: see the logs in .run/" >&2
+exit 1
