@@ -181,7 +181,9 @@ DELIMITER //
 CREATE FUNCTION newid() RETURNS CHAR(36) NOT DETERMINISTIC NO SQL
 RETURN UUID()//
 
--- 分页：返回第 PageIndex 页（从1起）的记录；IsReCount 为真时再返回一行总数 Total
+-- 分页：返回第 PageIndex 页（从1起）的记录；IsReCount 为真时再返回一行总数 Total。
+-- 在 NO_BACKSLASH_ESCAPES 下创建，strWhere 中的反斜杠才如 SQL Server 一样是普通字符
+SET @createSqlMode = @@sql_mode, sql_mode = CONCAT(@@sql_mode, ',NO_BACKSLASH_ESCAPES')//
 CREATE PROCEDURE UP_GetRecordByPageOrder(IN tblName VARCHAR(255), IN fldName TEXT, IN OrderfldName VARCHAR(255),
   IN PageSize INT, IN PageIndex INT, IN IsReCount BOOL, IN OrderType BOOL, IN strWhere TEXT)
 BEGIN
@@ -205,6 +207,7 @@ BEGIN
     SELECT Total;
   END IF;
 END//
+SET sql_mode = @createSqlMode//
 
 -- 管理员登录：帐号与（已加密的）密码相符时 RetID 为其 ID，否则为 0
 CREATE PROCEDURE Norvalin_AdminLogin(OUT RetID INT, IN Account VARCHAR(50), IN Password VARCHAR(100))

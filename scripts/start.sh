@@ -46,6 +46,8 @@ http {
   uwsgi_temp_path $run/nginx-uwsgi;
   scgi_temp_path $run/nginx-scgi;
   client_max_body_size 20m;
+  fastcgi_buffer_size 16k;
+  fastcgi_buffers 8 16k;
   server {
     listen 127.0.0.1:8080;
     root $site;

@@ -24,6 +24,8 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
         {
             // T-SQL 的两参数 isnull(a,b) 在 MariaDB 中写作 ifnull(a,b)
             query = Regex.Replace(query, @"\bisnull\((?=[^()]*,)", "ifnull(", RegexOptions.IgnoreCase);
+            // SQL Server 中反斜杠是普通字符，MariaDB 却把它当转义符：双写后按原字符读
+            query = query.Replace(@"\", @"\\");
             return new MySqlCommand(query) { CommandType = CommandType.Text };
         }
 

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Threading.Tasks;
 using LTP.Common.DEncrypt;
 using Norvalin.Tests.Support;
 using Xunit;
@@ -21,8 +22,13 @@ namespace Norvalin.Tests
         }
 
         [Fact]
-        public void SigningInWithThePictureCodeSetsTheCookiesAndOpensTheBackOffice()
+        public async Task SigningInWithThePictureCodeSetsTheCookiesAndOpensTheBackOffice()
         {
+            Browser picture = new Browser();
+            picture.Get("Admin/yzm.aspx");
+            Assert.Equal("image/png", picture.Response.Content.Headers.ContentType.MediaType);
+            Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, (await picture.Response.Content.ReadAsByteArrayAsync()).Take(4));
+
             Browser browser = Browser.SignIn();
             Assert.Equal("Admin/Default.aspx", browser.Path);
             Assert.Contains("Main.aspx", browser.Html);
@@ -44,9 +50,9 @@ namespace Norvalin.Tests
         public void AWrongCodeOrPasswordIsRefused()
         {
             Browser browser = new Browser();
+            browser.Get("Admin/yzm.aspx");
             browser.Get("Admin/Logon.aspx");
-            browser.Cookies["yzmcode"] = "1357";
-            browser.Submit("ibtnSubmit", new Dictionary<string, string> { { "txtUserName", "admin" }, { "txtPassword", "admin" }, { "txtCode", "9999" } });
+            browser.Submit("ibtnSubmit", new Dictionary<string, string> { { "txtUserName", "admin" }, { "txtPassword", "admin" }, { "txtCode", browser.Cookies["yzmcode"] + "1" } });
             Assert.Contains("验证码错误", browser.Html);
             Assert.False(browser.Cookies.ContainsKey("Admin_cook_AdminID"));
 
@@ -62,6 +68,8 @@ namespace Norvalin.Tests
             visitor.Get("Admin/Main.aspx");
             Assert.Equal("/Admin/Logout.aspx", visitor.RedirectPath);
             visitor.Get("Admin/Admin/SysSetting.aspx");
+            Assert.Equal("/Admin/Logout.aspx", visitor.RedirectPath);
+            visitor.Get("Admin/SposFunctionCategoryAdd.aspx");
             Assert.Equal("/Admin/Logout.aspx", visitor.RedirectPath);
             visitor.Cookies["Admin_cook_AdminID"] = "99999999";
             visitor.Get("Admin/Main.aspx");

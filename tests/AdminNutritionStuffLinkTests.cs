@@ -17,6 +17,9 @@ namespace Norvalin.Tests
         {
             string top = Db.Unique("维生素"), child = Db.Unique("B族"), name = Db.Unique("叶酸");
             Browser browser = Browser.SignIn();
+            Db.Scalar("delete from SposNutritionType");
+            browser.Get("Admin/SposNutritionAdd.aspx");
+            Assert.Equal(System.Net.HttpStatusCode.OK, browser.Response.StatusCode);
             browser.Get("Admin/SposNutritionTypeAdd.aspx");
             browser.Submit("btnSubmit", new Dictionary<string, string> { { "txtName", top } });
             int topId = Db.Int("select ID from SposNutritionType where Name=@p0 and ParentID=0", top);
@@ -78,8 +81,8 @@ namespace Norvalin.Tests
             browser.Submit("btnSubmit", new Dictionary<string, string> { { "txtName", name + "类" } });
             Assert.Equal(name + "类", BLL.Spos.SposStuffType.GetModel(id).Name);
 
-            browser.Get("Admin/SposStuffType.aspx?t=" + System.Uri.EscapeDataString(name));
-            Assert.Contains("<font color='red'>" + name + "</font>类", browser.Html);
+            browser.Get("Admin/SposStuffType.aspx");
+            Assert.Contains("<td>" + name + "类</td>", browser.Html);
             browser.Submit(browser.PostBackTarget("SposStuffTypeAdd.aspx?id=" + id + "&amp;", "lbtnDelete"));
             Assert.Contains("删除食谱原料分类成功", browser.Html);
             Assert.Null(BLL.Spos.SposStuffType.GetModel(id));

@@ -25,6 +25,8 @@ namespace Norvalin.Tests
             Assert.Contains("<ID>\n" + second + "\n</ID>", xml.Replace("\r", ""));
 
             Assert.DoesNotContain("<Category>", browser.Get("Ajax/TagAjax.aspx?t=%20"));
+            browser.Get("Ajax/TagAjax.aspx?t=%5C%27");
+            Assert.Equal(HttpStatusCode.OK, browser.Response.StatusCode);
         }
 
         [Fact]

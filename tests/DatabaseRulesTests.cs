@@ -1,12 +1,11 @@
 using System.Data;
-using LTP.Common.DEncrypt;
 using Norvalin.Tests.Support;
 using Xunit;
 
 namespace Norvalin.Tests
 {
     /// <summary>
-    /// 各列表所依赖的数据库规则：分页、最大排序号、管理员登录、食谱的新ID与热度计数
+    /// 各列表所依赖的数据库规则：分页、最大排序号
     /// </summary>
     public class DatabaseRulesTests
     {
@@ -36,32 +35,6 @@ namespace Norvalin.Tests
             BLL.Spos.SposStuffType.Add(new Model.Spos.SposStuffType { Name = "肉类", SortID = 7 });
             BLL.Spos.SposStuffType.Add(new Model.Spos.SposStuffType { Name = "蔬菜", SortID = 3 });
             Assert.Equal(7, BLL.Common.Common.GetMaxSortID("SposStuffType"));
-        }
-
-        [Fact]
-        public void AdminLoginNeedsTheRightPassword()
-        {
-            string account = Db.Unique("admin");
-            int id = Db.Int("insert into Admin(Account,Password) values (@p0,@p1); select last_insert_id()", account, DEncrypt.Encrypt("secret"));
-            Assert.Equal(id, BLL.Admin.Admin.AdminLogin(account, DEncrypt.Encrypt("secret")));
-            Assert.Equal(0, BLL.Admin.Admin.AdminLogin(account, DEncrypt.Encrypt("wrong")));
-            Assert.Equal(0, BLL.Admin.Admin.AdminLogin(account, "secret"));
-        }
-
-        [Fact]
-        public void AddedRecipeGetsItsIdAndHotCountsStartFromEmpty()
-        {
-            string title = Db.Unique("宫保鸡丁");
-            int id = BLL.Spos.Spos.Add(new Model.Spos.Spos { Title = title, CreateDT = System.DateTime.Now, UpdateDT = System.DateTime.Now });
-            Assert.Equal(title, BLL.Spos.Spos.GetModel(id).Title);
-
-            Db.Scalar("update Spos set ChkHot=null, BrowseHot=null where ID=@p0", id);
-            BLL.Spos.Spos.setBrowseHot(id);
-            BLL.Spos.Spos.setBrowseHot(id);
-            BLL.Spos.Spos.setChkHot(id);
-            Model.Spos.Spos model = BLL.Spos.Spos.GetModel(id);
-            Assert.Equal(2, model.BrowseHot);
-            Assert.Equal(1, model.ChkHot);
         }
     }
 }

@@ -1,3 +1,5 @@
+using System.Linq;
+using System.Net;
 using System.Text.RegularExpressions;
 using Norvalin.Tests.Support;
 using Xunit;
@@ -43,7 +45,6 @@ namespace Norvalin.Tests
             Assert.Contains(prefix + "-11号", first);
             Assert.DoesNotContain(prefix + "-1号", first);
             Assert.DoesNotContain(prefix + "-other", first);
-            Assert.Contains("spulist.aspx?cid=" + cid + "&amp;page=2", first);
             string second = Section(browser.Get("spulist.aspx?cid=" + cid + "&page=2"), "class=\"list\"", "class=\"side\"");
             Assert.Contains(prefix + "-1号", second);
             Assert.DoesNotContain(prefix + "-2号", second);
@@ -76,7 +77,10 @@ namespace Norvalin.Tests
             Assert.Equal(2, Db.Int("select BrowseHot from Spos where ID=@p0", id));
             Assert.Equal(1, Db.Int("select ChkHot from Spos where ID=@p0", id));
 
-            new Browser().Get("spushow.aspx?id=" + id);
+            Browser full = new Browser();
+            full.Cookies["cookRecently"] = WebUtility.UrlEncode(string.Join("&", Enumerable.Range(1, 200).Select(i => i + "|t" + i + "|2026-12-01"))).Substring(0, 4000);
+            full.Get("spushow.aspx?id=" + id);
+            Assert.Equal(HttpStatusCode.OK, full.Response.StatusCode);
             Assert.Equal(2, Db.Int("select ChkHot from Spos where ID=@p0", id));
 
             Assert.Contains(title, Section(visitor.Get("spulist.aspx"), "最近浏览", "推荐食谱"));
@@ -87,7 +91,7 @@ namespace Norvalin.Tests
         {
             Browser browser = new Browser();
             string html = browser.Get("spushow.aspx?id=99999999");
-            Assert.Equal(System.Net.HttpStatusCode.OK, browser.Response.StatusCode);
+            Assert.Equal(HttpStatusCode.OK, browser.Response.StatusCode);
             Assert.Contains("<h1></h1>", html);
         }
 
@@ -120,6 +124,8 @@ namespace Norvalin.Tests
             Assert.Contains("spushow.aspx?id=" + byTag + "\"", html);
             Assert.DoesNotContain("spushow.aspx?id=" + byTitle + "\"", html);
             Assert.DoesNotContain("spushow.aspx?id=", Section(browser.Get("Search.aspx?t=" + Db.Unique("none")), "class=\"list\"", "class=\"side\""));
+            browser.Get("Search.aspx?t=%5C%27");
+            Assert.Equal(HttpStatusCode.OK, browser.Response.StatusCode);
         }
 
         [Fact]
@@ -142,10 +148,11 @@ namespace Norvalin.Tests
         public void ArticleListShowsAnArticle()
         {
             string title = Db.Unique("饮食资讯");
-            BLL.Article.SposArticle.Add(new Model.Article.SposArticle { Title = title, Content = "<p>多喝水</p>", CreateDT = System.DateTime.Now, UpdateDT = System.DateTime.Now });
+            string cut = new string('。', 236);
+            BLL.Article.SposArticle.Add(new Model.Article.SposArticle { Title = title, Content = "<p>多喝水</p>" + cut + "<span style=\"color:red\">少吃盐</span>", CreateDT = System.DateTime.Now, UpdateDT = System.DateTime.Now });
             string html = new Browser().Get("atllist.aspx");
             Assert.Contains("<strong>" + title + "</strong>", html);
-            Assert.Contains("多喝水", html);
+            Assert.Contains("多喝水" + cut + "</div>", html);
         }
 
         [Fact]

@@ -36,16 +36,16 @@ namespace Norvalin.Tests.Support
         public static readonly string SiteFolder = System.IO.Path.GetFullPath(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../002_NorvalinWebUI/src/"));
 
         /// <summary>
-        /// 经 Admin/Logon.aspx 登录的浏览器：自己写入验证码 Cookie yzmcode，再填同样的验证码
+        /// 经 Admin/Logon.aspx 登录的浏览器：取验证码图片 Admin/yzm.aspx，填入它所画的（写在 Cookie yzmcode 中的）数字
         /// </summary>
         public static Browser SignIn(string account = "admin", string password = "admin", bool followRedirects = true, bool remember = false)
         {
             Browser browser = new Browser(followRedirects);
+            browser.Get("Admin/yzm.aspx");
             browser.Get("Admin/Logon.aspx");
-            browser.Cookies["yzmcode"] = "2468";
             browser.Submit("ibtnSubmit", new Dictionary<string, string>
             {
-                { "txtUserName", account }, { "txtPassword", password }, { "txtCode", "2468" }, { "cbCook", remember ? "on" : null }
+                { "txtUserName", account }, { "txtPassword", password }, { "txtCode", browser.Cookies["yzmcode"] }, { "cbCook", remember ? "on" : null }
             });
             return browser;
         }

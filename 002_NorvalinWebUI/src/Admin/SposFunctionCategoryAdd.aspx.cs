@@ -12,7 +12,7 @@ using Norvalin.BLL.Spos;
 
 namespace Norvalin.WebUI.Admin
 {
-    public partial class SposFunctionCategoryAdd : System.Web.UI.Page
+    public partial class SposFunctionCategoryAdd : AdminPageBase
     {
         protected void Page_Load(object sender, EventArgs e)
         {

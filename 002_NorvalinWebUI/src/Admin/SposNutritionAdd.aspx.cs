@@ -142,7 +142,8 @@ namespace Norvalin.WebUI.Admin
         private void getParentID2(string pId, int xId)
         {
             txtParentID.Text = pId;
-            if (pId != "0")
+            int parentId;
+            if (pId != "0" && int.TryParse(pId, out parentId))
             {
                 ddlParentID2.DataSource = Norvalin.BLL.Spos.SposNutritionType.GetModelList(" ParentID=" + pId);
                 ddlParentID2.DataTextField = "Name";

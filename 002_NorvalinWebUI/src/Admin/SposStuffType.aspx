@@ -9,11 +9,11 @@
 <body>
     <form id="form1" runat="server">
     <h2>食材分类</h2>
-    <div class="bar">名称：<asp:TextBox ID="txtTag" runat="server" /> <asp:Button ID="btnSearch" runat="server" Text="查询" OnClick="btnSearch_Click" /> <a href="SposStuffTypeAdd.aspx">添加食材分类</a></div>
+    <div class="bar"><a href="SposStuffTypeAdd.aspx">添加食材分类</a></div>
     <table class="list">
         <tr><th>ID</th><th>名称</th><th>上级ID</th><th>排序</th><th>操作</th></tr>
         <asp:Repeater ID="rptData" runat="server"><ItemTemplate>
-        <tr><td><%# Eval("ID") %></td><td><%# GetTitleTag(Eval("Name").ToString()) %></td><td><%# Eval("ParentID") %></td><td><%# Eval("SortID") %></td>
+        <tr><td><%# Eval("ID") %></td><td><%# Eval("Name") %></td><td><%# Eval("ParentID") %></td><td><%# Eval("SortID") %></td>
             <td><a href="SposStuffTypeAdd.aspx?id=<%# Eval("ID") %>&amp;p=<%# lblPageIndex.Text %>">修改</a>
                 <asp:LinkButton ID="lbtnDelete" runat="server" CommandArgument='<%# Eval("ID") %>' OnClick="lbtnDelete_Click" OnClientClick="return confirm('确定删除吗？');">删除</asp:LinkButton></td></tr>
         </ItemTemplate></asp:Repeater>

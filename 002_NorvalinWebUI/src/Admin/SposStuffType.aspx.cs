@@ -7,23 +7,19 @@ using Norvalin.WebUI.Common;
 namespace Norvalin.WebUI.Admin
 {
     /// <summary>
-    /// 食谱原料分类列表：按名称查询、分页、删除
+    /// 食谱原料分类列表：分页、删除
     /// </summary>
     public class SposStuffType : Norvalin.WebUI.Common.AdminPageBase
     {
         protected HtmlHead Head1;
         protected HtmlForm form1;
-        protected TextBox txtTag;
-        protected Button btnSearch;
         protected Repeater rptData;
         protected Label lblCount, lblPageIndex, lblPageCount;
         protected Xzq.WebLive.AspNetPager Pager1;
         protected DropDownList ddlPage;
-        string tag = "";
         protected void Page_Load(object sender, EventArgs e)
         {
             Response.Cache.SetNoStore();
-            tag = Request.QueryString["t"] ?? "";
             if (!IsPostBack)
             {
                 getData();
@@ -34,14 +30,7 @@ namespace Norvalin.WebUI.Admin
         {
             int xId = WebUtils.StrToInt(Request.QueryString["page"], 1);
             int RecordCount = 0;
-            string WhereStr = " 1=1 ";
-            if (tag.Trim().Length > 0)
-            {
-                WhereStr += " And Name like '%" + tag.Replace("'", "''") + "%'";
-                txtTag.Text = tag;
-            }
-
-            DataSet ds = Norvalin.BLL.Common.Common.GetdDataListByPage("SposStuffType", "ID,ParentID,Name,SortID", "SortID", Pager1.PageSize, xId, true, false, WhereStr);
+            DataSet ds = Norvalin.BLL.Common.Common.GetdDataListByPage("SposStuffType", "ID,ParentID,Name,SortID", "SortID", Pager1.PageSize, xId, true, false, "");
             if (ds.Tables[1].Rows.Count > 0) RecordCount = (int)ds.Tables[1].Rows[0]["Total"];
             Pager1.RecordCount = RecordCount;
             lblCount.Text = RecordCount.ToString();
@@ -62,20 +51,7 @@ namespace Norvalin.WebUI.Admin
 
         protected void ddlPage_SelectedIndexChanged(object sender, EventArgs e)
         {
-            Response.Redirect(Request.CurrentExecutionFilePath + "?page=" + ddlPage.SelectedValue + "&t=" + txtTag.Text);
-        }
-
-        protected void btnSearch_Click(object sender, EventArgs e)
-        {
-            Response.Redirect(Request.CurrentExecutionFilePath + "?t=" + txtTag.Text);
-        }
-
-        protected string GetTitleTag(string T)
-        {
-            if (tag.Trim().Length > 0)
-                return T.Replace(tag.Trim(), "<font color='red'>" + tag.Trim() + "</font>");
-            else
-                return T;
+            Response.Redirect(Request.CurrentExecutionFilePath + "?page=" + ddlPage.SelectedValue);
         }
 
         protected void lbtnDelete_Click(object sender, EventArgs e)

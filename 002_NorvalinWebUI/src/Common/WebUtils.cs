@@ -65,7 +65,7 @@ namespace Norvalin.WebUI.Common
         /// </summary>
         public static string NoHTML(string html)
         {
-            string text = WebUtility.HtmlDecode(Regex.Replace(html ?? "", "<[^>]*>", ""));
+            string text = WebUtility.HtmlDecode(Regex.Replace(html ?? "", "<[^>]*(>|$)", ""));
             return Regex.Replace(text, @"\s+", " ").Trim();
         }
 
