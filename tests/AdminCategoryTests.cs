@@ -19,7 +19,7 @@ namespace Norvalin.Tests
         {
             int top = Db.Int("insert into " + table + "(ParentID,Name,SortID) values (0,@p0,1); select last_insert_id()", Db.Unique("一级"));
             int second = Db.Int("insert into " + table + "(ParentID,Name,SortID) values (@p0,@p1,1); select last_insert_id()", top, Db.Unique("二级"));
-            int main = Db.Int("select min(ID) from SposCategory where ParentID=0");
+            int main = mainCategory ? Db.Int("insert into SposCategory(ParentID,Name,SortID) values (0,@p0,1); select last_insert_id()", Db.Unique("主分类")) : 0;
             string name = Db.Unique("三级");
             Browser browser = Browser.SignIn();
 
