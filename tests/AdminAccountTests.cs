@@ -43,21 +43,28 @@ namespace Norvalin.Tests
             Assert.Equal(HttpStatusCode.Found, session.Response.StatusCode);
             Assert.DoesNotContain(session.Response.Headers.GetValues("Set-Cookie"), c => c.ToLower().Contains("expires"));
             Browser remembered = Browser.SignIn(followRedirects: false, remember: true);
-            Assert.Equal(2, remembered.Response.Headers.GetValues("Set-Cookie").Count(c => c.StartsWith("Admin_cook_") && c.ToLower().Contains("expires")));
+            Assert.Equal(3, remembered.Response.Headers.GetValues("Set-Cookie").Count(c => c.StartsWith("Admin_cook_") && c.ToLower().Contains("expires")));
         }
 
         [Fact]
         public void AWrongCodeOrPasswordIsRefused()
         {
             Browser browser = new Browser();
-            browser.Get("Admin/yzm.aspx");
+            string code = browser.PictureCode();
             browser.Get("Admin/Logon.aspx");
-            browser.Submit("ibtnSubmit", new Dictionary<string, string> { { "txtUserName", "admin" }, { "txtPassword", "admin" }, { "txtCode", browser.Cookies["yzmcode"] + "1" } });
+            browser.Submit("ibtnSubmit", new Dictionary<string, string> { { "txtUserName", "admin" }, { "txtPassword", "admin" }, { "txtCode", code + "1" } });
             Assert.Contains("验证码错误", browser.Html);
             Assert.False(browser.Cookies.ContainsKey("Admin_cook_AdminID"));
 
-            browser = Browser.SignIn("admin", "not-the-password");
+            browser = new Browser();
+            code = browser.PictureCode();
+            browser.Get("Admin/Logon.aspx");
+            browser.Submit("ibtnSubmit", new Dictionary<string, string> { { "txtUserName", "admin" }, { "txtPassword", "not-the-password" }, { "txtCode", code } });
             Assert.Contains("用户名或密码错误", browser.Html);
+            Assert.False(browser.Cookies.ContainsKey("Admin_cook_AdminID"));
+            // 一张图上的验证码只能用一次
+            browser.Submit("ibtnSubmit", new Dictionary<string, string> { { "txtUserName", "admin" }, { "txtPassword", "admin" }, { "txtCode", code } });
+            Assert.Contains("验证码错误", browser.Html);
             Assert.False(browser.Cookies.ContainsKey("Admin_cook_AdminID"));
         }
 
@@ -71,10 +78,19 @@ namespace Norvalin.Tests
             Assert.Equal("/Admin/Logout.aspx", visitor.RedirectPath);
             visitor.Get("Admin/SposFunctionCategoryAdd.aspx");
             Assert.Equal("/Admin/Logout.aspx", visitor.RedirectPath);
-            visitor.Cookies["Admin_cook_AdminID"] = "99999999";
+            // 只有管理员ID的 Cookie、没有登录时签发的票据，不算登录
+            visitor.Cookies["Admin_cook_AdminID"] = Db.Int("select ID from Admin where Account='admin'").ToString();
+            visitor.Get("Admin/Logon.aspx");
+            Assert.Equal(HttpStatusCode.OK, visitor.Response.StatusCode);
             visitor.Get("Admin/Main.aspx");
-            Assert.Equal(HttpStatusCode.Found, visitor.Response.StatusCode);
-            Assert.Equal("/", visitor.RedirectPath);
+            Assert.Equal("/Admin/Logout.aspx", visitor.RedirectPath);
+
+            string account = NewAdmin("pw");
+            Browser removed = Browser.SignIn(account, "pw", followRedirects: false);
+            Db.Scalar("delete from Admin where Account=@p0", account);
+            removed.Get("Admin/Main.aspx");
+            Assert.Equal(HttpStatusCode.Found, removed.Response.StatusCode);
+            Assert.Equal("/", removed.RedirectPath);
 
             Browser admin = Browser.SignIn();
             admin.Get("Admin/Logout.aspx");
@@ -128,6 +144,14 @@ namespace Norvalin.Tests
                 Assert.Contains("<add key=\"Title\" value=\"" + name + "\" />", saved);
                 Assert.Contains("<add key=\"dataPath\" value=\"App_Data/Data.MDF\" />", saved);
                 Assert.Contains("connectionString=\"server=127.0.0.1;uid=norvalin;pwd=norvalin;database=norvalin;\"", saved);
+
+                // Web.config 中缺了要改的一项时不能报告成功
+                File.WriteAllText(config, original.Replace("<add key=\"dataAccPath\" value=\"App_Data/Data.mdb\" />", ""));
+                browser = Browser.SignIn();
+                browser.Get(page);
+                browser.Submit("btnSubmit", new Dictionary<string, string> { { "txtSiteName", name } });
+                Assert.Contains("失败", browser.Html);
+                Assert.DoesNotContain("修改成功", browser.Html);
             }
             finally
             {

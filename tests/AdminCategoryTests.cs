@@ -42,14 +42,14 @@ namespace Norvalin.Tests
 
             browser.Get("Admin/" + table + "Add.aspx?id=" + id + "&p=1");
             Assert.Equal(name, browser.Value("txtName"));
-            browser.Submit("btnSubmit", new Dictionary<string, string> { { "txtName", name + "\\改" } });
+            browser.Submit("btnSubmit", new Dictionary<string, string> { { "txtName", name + "&\\改" } });
             Assert.Matches("修改[^'\"]*分类成功", browser.Html);
-            Assert.Equal(name + "\\改", Db.Scalar("select Name from " + table + " where ID=@p0", id));
+            Assert.Equal(name + "&\\改", Db.Scalar("select Name from " + table + " where ID=@p0", id));
             Assert.Equal(second, Db.Int("select ParentID from " + table + " where ID=@p0", id));
             if (typed) Assert.Equal(7, Db.Int("select TypeID from " + table + " where ID=@p0", id));
 
-            browser.Get("Admin/" + table + ".aspx?t=" + System.Uri.EscapeDataString(name));
-            Assert.Contains("<font color='red'>" + name + "</font>\\改", browser.Html);
+            browser.Get("Admin/" + table + ".aspx?t=" + System.Uri.EscapeDataString(name + "&"));
+            Assert.Contains("<font color='red'>" + name + "&amp;</font>\\改", browser.Html);
             browser.Submit(browser.PostBackTarget(table + "Add.aspx?id=" + id + "&amp;", "lbtnDelete"));
             Assert.Matches("删除[^'\"]*分类成功", browser.Html);
             Assert.Equal(0, Db.Int("select count(*) from " + table + " where ID=@p0", id));

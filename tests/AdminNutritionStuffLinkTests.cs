@@ -31,6 +31,9 @@ namespace Norvalin.Tests
             browser.Get("Admin/SposNutritionAdd.aspx");
             browser.Submit("ddlParentID", new Dictionary<string, string> { { "ddlParentID", topId.ToString() } });
             browser.Submit("ddlParentID2", new Dictionary<string, string> { { "ddlParentID2", childId.ToString() } });
+            browser.Submit("lbtnUpdatePic", null, "File1", "folate.txt", "image/jpeg", Picture);
+            Assert.Contains("请选择图片文件", browser.Html);
+            Assert.Equal("", browser.Value("txtPic"));
             browser.Submit("lbtnUpdatePic", null, "File1", "folate.jpg", "image/jpeg", Picture);
             Assert.Contains("上传文件成功", browser.Html);
             string pic = browser.Value("txtPic");
@@ -48,11 +51,13 @@ namespace Norvalin.Tests
             browser.Get("Admin/SposNutrition.aspx?t=" + System.Uri.EscapeDataString(name));
             Assert.Contains("<td>" + top + "&gt;" + child + "</td>", browser.Html);
 
+            Db.Scalar("update SposNutrition set CreateDT='2026-01-01 08:00:00' where ID=@p0", id);
             browser.Get("Admin/SposNutritionAdd.aspx?id=" + id + "&p=1");
             Assert.Equal(name, browser.Value("txtName"));
             browser.Submit("btnSubmit", new Dictionary<string, string> { { "txtName", name + "改" } });
             Assert.Contains("修改食谱营养素成功", browser.Html);
             Assert.Equal(name + "改", BLL.Spos.SposNutrition.GetModel(id).Name);
+            Assert.Equal(new System.DateTime(2026, 1, 1, 8, 0, 0), BLL.Spos.SposNutrition.GetModel(id).CreateDT);
             Assert.Equal(childId, BLL.Spos.SposNutrition.GetModel(id).SposNutritionTypeID);
 
             browser.Get("Admin/SposNutritionType.aspx?t=" + System.Uri.EscapeDataString(child));
@@ -81,11 +86,15 @@ namespace Norvalin.Tests
             browser.Submit("btnSubmit", new Dictionary<string, string> { { "txtName", name + "类" } });
             Assert.Equal(name + "类", BLL.Spos.SposStuffType.GetModel(id).Name);
 
+            int child = BLL.Spos.SposStuffType.Add(new Model.Spos.SposStuffType { Name = name + "子", ParentID = id });
             browser.Get("Admin/SposStuffType.aspx");
             Assert.Contains("<td>" + name + "类</td>", browser.Html);
             browser.Submit(browser.PostBackTarget("SposStuffTypeAdd.aspx?id=" + id + "&amp;", "lbtnDelete"));
             Assert.Contains("删除食谱原料分类成功", browser.Html);
             Assert.Null(BLL.Spos.SposStuffType.GetModel(id));
+            // 上级分类已删除的分类仍能打开修改
+            browser.Get("Admin/SposStuffTypeAdd.aspx?id=" + child);
+            Assert.Equal(name + "子", browser.Value("txtName"));
         }
 
         [Fact]

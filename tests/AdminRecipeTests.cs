@@ -100,6 +100,10 @@ namespace Norvalin.Tests
             browser.Submit("lbtnUpdatePic", null, "File1", "notes.txt", "text/plain", new byte[] { 65, 66 });
             Assert.Contains("请选择图片文件", browser.Html);
             Assert.Equal("", browser.Value("txtPic"));
+            browser.Submit("lbtnUpdatePic", null, "File1", "dish.txt", "image/jpeg", original);
+            Assert.Contains("请选择图片文件", browser.Html);
+            Assert.Equal("", browser.Value("txtPic"));
+            Assert.Empty(Directory.GetFiles(Path.GetDirectoryName(max), "*.txt"));
         }
 
         [Fact]
@@ -130,6 +134,9 @@ namespace Norvalin.Tests
             string title = Db.Unique("春季饮食");
             Browser browser = Browser.SignIn();
             browser.Get("Admin/SposArticleAdd.aspx");
+            browser.Submit("lbtnUpdatePic", null, "File1", "spring.txt", "image/jpeg", Jpeg(40, 30));
+            Assert.Contains("请选择图片文件", browser.Html);
+            Assert.Equal("", browser.Value("txtPic"));
             browser.Submit("btnSubmit", new Dictionary<string, string>
             {
                 { "txtTitle", title }, { "ddlCategoryID", category.ToString() }, { "txtSposTag", "春季,饮食" }, { "txtContent", "<p>多吃蔬菜</p>" }

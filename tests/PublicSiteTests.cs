@@ -20,12 +20,12 @@ namespace Norvalin.Tests
         [Fact]
         public void HomePageShowsTheSlideshowAndTheRecommendedRecipes()
         {
-            string slide = Db.Unique("轮播"), top = Db.Unique("推荐");
+            string slide = Db.Unique("轮播") + "\"老张\"", top = Db.Unique("推荐");
             int slideId = Db.AddRecipe(slide, m => { m.IsIndexPic = true; m.Pic = "images/nopic.jpg"; });
             Db.AddRecipe(top, m => m.IsTop = true);
 
             string html = new Browser().Get("Default.aspx");
-            Assert.Contains("PImgPlayer.addItem( \"" + slide + "\", \"" + Browser.Root + "spushow.aspx?id=" + slideId + "\", \"" + Browser.Root + "images/nopic.jpg\");", html);
+            Assert.Contains("PImgPlayer.addItem( \"" + slide.Replace("\"", "\\\"") + "\", \"" + Browser.Root + "spushow.aspx?id=" + slideId + "\", \"" + Browser.Root + "images/nopic.jpg\");", html);
             Assert.Contains(top, Section(html, "推荐食谱", "最新图片"));
             Assert.DoesNotContain(slide, Section(html, "推荐食谱", "最新图片"));
         }
@@ -123,6 +123,11 @@ namespace Norvalin.Tests
             html = browser.Get("Search.aspx?t=" + tag);
             Assert.Contains("spushow.aspx?id=" + byTag + "\"", html);
             Assert.DoesNotContain("spushow.aspx?id=" + byTitle + "\"", html);
+            // 标题与标签都找到时，推荐食谱中仍只有推荐的
+            int topByTitle = Db.AddRecipe(tag + "汤", m => m.IsTop = true), plainByTitle = Db.AddRecipe(tag + "面");
+            string recommended = Section(browser.Get("Search.aspx?t=" + tag), "推荐食谱", "点击排行");
+            Assert.Contains("spushow.aspx?id=" + topByTitle + "\"", recommended);
+            Assert.DoesNotContain("spushow.aspx?id=" + plainByTitle + "\"", recommended);
             Assert.DoesNotContain("spushow.aspx?id=", Section(browser.Get("Search.aspx?t=" + Db.Unique("none")), "class=\"list\"", "class=\"side\""));
             browser.Get("Search.aspx?t=%5C%27");
             Assert.Equal(HttpStatusCode.OK, browser.Response.StatusCode);
@@ -175,12 +180,13 @@ namespace Norvalin.Tests
         {
             string name = Db.Unique("美食站");
             Browser browser = new Browser();
-            browser.Get("sitelinksreg.aspx");
+            browser.Get("sitelinksreg.aspx?from=Tom's");
             string html = browser.Submit("btnSubmit", new System.Collections.Generic.Dictionary<string, string>
             {
                 { "txtSiteName", name }, { "txtSiteURL", "http://example.org/" }, { "txtSiteDesc", "菜谱大全" }, { "cbxIsPic", "on" }
             });
             Assert.Contains("添加成功", html);
+            Assert.Contains("window.location.replace('" + Browser.Root + "sitelinksreg.aspx?from=Tom\\u0027s')", html);
             Assert.Equal(0, Db.Int("select IsVisible from SiteLinks where SiteName=@p0", name));
             Assert.Equal(1, Db.Int("select IsPic from SiteLinks where SiteName=@p0", name));
             Assert.Equal("http://example.org/", Db.Scalar("select SiteURL from SiteLinks where SiteName=@p0", name));

@@ -57,9 +57,9 @@ namespace Norvalin.WebUI
             if (mCount > 3) mCount = 3;
             for (int i = 0; i < mCount; i++)
             {
-                // Each item passes the title, the detail page link and the image path, the last
-                // two prefixed with the SitePath setting.
-                FJSCRIPTStr += "PImgPlayer.addItem( \"" + ds.Tables[0].Rows[i]["Title"].ToString() + "\", \"" + ConfigurationManager.AppSettings["SitePath"] + "spushow.aspx?id=" + ds.Tables[0].Rows[i]["ID"].ToString() + "\", \"" + ConfigurationManager.AppSettings["SitePath"] + ds.Tables[0].Rows[i]["Pic"].ToString() + "\");";
+                // Each item passes the title (escaped for the script string), the detail page link
+                // and the image path, the last two prefixed with the SitePath setting.
+                FJSCRIPTStr += "PImgPlayer.addItem( \"" + HttpUtility.JavaScriptStringEncode(ds.Tables[0].Rows[i]["Title"].ToString()) + "\", \"" + ConfigurationManager.AppSettings["SitePath"] + "spushow.aspx?id=" + ds.Tables[0].Rows[i]["ID"].ToString() + "\", \"" + ConfigurationManager.AppSettings["SitePath"] + ds.Tables[0].Rows[i]["Pic"].ToString() + "\");";
             }
             // Starts the player on the "imgADPlayer" and "fontADPlayer" elements at 320 by 240.
             FJSCRIPTStr += "PImgPlayer.init( \"imgADPlayer\", \"fontADPlayer\", 320, 240 );";

@@ -64,7 +64,7 @@ namespace Norvalin.WebUI
                         TagSql = TagSql +"And TagName like '%" + str[i].Trim().Replace("'", "''") + "%'";
                     }
                 }
-                List<Norvalin.Model.Spos.SposTag> ListSposTag = Norvalin.BLL.Spos.SposTag.GetModelList(" TagName like '%" + SqlStr.Trim().Replace("'", "''") + "%'");
+                List<Norvalin.Model.Spos.SposTag> ListSposTag = Norvalin.BLL.Spos.SposTag.GetModelList(TagSql);
                 if (ListSposTag.Count > 0)
                 {
                     string TagIDStr = "";
@@ -98,7 +98,7 @@ namespace Norvalin.WebUI
             rptLNPH.DataBind();
             #endregion
 
-            rptTJ.DataSource = BLL.Common.Common.GetdDataListByPage("Spos", "ID,Title,Pic", "ID", 10, 1, true, true, strSql + " And IsTop=1");
+            rptTJ.DataSource = BLL.Common.Common.GetdDataListByPage("Spos", "ID,Title,Pic", "ID", 10, 1, true, true, "(" + strSql + ") And IsTop=1");
             rptTJ.DataBind();
         }
 

@@ -125,6 +125,7 @@ namespace Norvalin.WebUI
         {
             string xPath = "/configuration/appSettings/add[@key='?']";
             string xPath2 = "/configuration/connectionStrings/add[@name='?']";
+            bool saved = true;
 
             string dataString = "server=" + txtDataIP.Text.Trim() + ";uid=" + txtDataUserID.Text
                 + ";pwd=" + txtDataPassword.Text + ";database=" + txtDataBase.Text + ";";
@@ -134,35 +135,35 @@ namespace Norvalin.WebUI
             {
                 WebConf.ConfigEdit(Server.MapPath("./") + "Web.config", xPath, "Title", "value", txtSiteName.Text);
             }
-            catch { }
+            catch { saved = false; }
 
             try
             {
                 WebConf.ConfigEdit(Server.MapPath("./") + "Web.config", xPath, "SitePath", "value", txtUrl.Text);
             }
-            catch { }
+            catch { saved = false; }
             try
             {
                 WebConf.ConfigEdit(Server.MapPath("./") + "Web.config", xPath, "Keywords", "value", txtKeywords.Text);
             }
-            catch { }
+            catch { saved = false; }
             try
             {
                 WebConf.ConfigEdit(Server.MapPath("./") + "Web.config", xPath, "Description", "value", txtDescription.Text);
             }
-            catch { }
+            catch { saved = false; }
             try
             {
                 WebConf.ConfigEdit(Server.MapPath("./") + "Web.config", xPath, "dataAccPath", "value", txtdataAccPath.Text);
             }
-            catch { }
+            catch { saved = false; }
             if (rbtnSQL.Checked)
             {
                 try
                 {
                     WebConf.ConfigEdit(Server.MapPath("./") + "Web.config", xPath, "dataType", "value", "sql");
                 }
-                catch { }
+                catch { saved = false; }
             }
             else
             {
@@ -170,20 +171,20 @@ namespace Norvalin.WebUI
                 {
                     WebConf.ConfigEdit(Server.MapPath("./") + "Web.config", xPath, "dataType", "value", "access");
                 }
-                catch { }
+                catch { saved = false; }
             }
             try
             {
                 WebConf.ConfigEdit(Server.MapPath("./") + "Web.config", xPath2, "ConnStringDefault", "connectionString", dataString);
             }
-            catch { }
+            catch { saved = false; }
             try
             {
                 WebConf.ConfigEdit(Server.MapPath("./") + "Web.config", xPath, "dataPath", "value", txtDataPath.Text);
             }
-            catch { }
+            catch { saved = false; }
 
-            WebUtils.Alert(this.Page, "修改成功！", false);
+            WebUtils.Alert(this.Page, saved ? "修改成功！" : "失败了，请重新操作！", false);
             getData();
         }
 

@@ -41,11 +41,11 @@ namespace Norvalin.WebUI
                 txtSiteLogo.Text = "";
                 txtSiteName.Text = "";
                 txtSiteURL.Text = "";
-                Response.Write("<script>alert('添加成功!请等待审核!');window.location.replace('" + Request.Url.ToString() + "')</script>");
+                Response.Write("<script>alert('添加成功!请等待审核!');window.location.replace('" + HttpUtility.JavaScriptStringEncode(Request.Url.ToString()) + "')</script>");
             }
             catch
             {
-                Response.Write("<script>alert('添加失败!请联系管理员');window.location.replace('" + Request.Url.ToString() + "')</script>");
+                Response.Write("<script>alert('添加失败!请联系管理员');window.location.replace('" + HttpUtility.JavaScriptStringEncode(Request.Url.ToString()) + "')</script>");
             }
         }
     }

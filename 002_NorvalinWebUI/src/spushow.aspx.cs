@@ -149,12 +149,15 @@ namespace Norvalin.WebUI
             if (cook.Length > 0)
             {
                 cook = HttpUtility.UrlDecode(cook);
-                if ((cook.IndexOf(xId.ToString()) >= 0 && cook.IndexOf(xTitle) >= 0))
+                if (("&" + cook).IndexOf("&" + xId.ToString() + "|" + xTitle + "|") >= 0)
                 { return; }
                 else
                 {
                     HttpCookie objCo = new HttpCookie("cookRecently");
                     objCo.Expires = System.DateTime.Now.AddDays(31);
+                    //只保留最近浏览列表读取的10条
+                    string[] entries = cook.Split('&');
+                    if (entries.Length > 9) cook = string.Join("&", entries, 0, 9);
                     objCo.Value = HttpUtility.UrlEncode(xId.ToString() + "|" + xTitle + "|" + xDate + "&" + cook);
                     this.Response.Cookies.Add(objCo);
                 }
@@ -180,7 +183,7 @@ namespace Norvalin.WebUI
             catch { }
             if (cook.Length > 0)
             {
-                if ((cook.IndexOf(thevalue) >= 0))
+                if (("|" + cook + "|").IndexOf("|" + thevalue + "|") >= 0)
                 { return; }
                 else
                 {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Configuration;
+using System.Drawing;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
@@ -36,18 +37,49 @@ namespace Norvalin.Tests.Support
         public static readonly string SiteFolder = System.IO.Path.GetFullPath(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../002_NorvalinWebUI/src/"));
 
         /// <summary>
-        /// 经 Admin/Logon.aspx 登录的浏览器：取验证码图片 Admin/yzm.aspx，填入它所画的（写在 Cookie yzmcode 中的）数字
+        /// 经 Admin/Logon.aspx 登录的浏览器：取验证码图片 Admin/yzm.aspx，填入图上的数字
         /// </summary>
         public static Browser SignIn(string account = "admin", string password = "admin", bool followRedirects = true, bool remember = false)
         {
             Browser browser = new Browser(followRedirects);
-            browser.Get("Admin/yzm.aspx");
+            string code = browser.PictureCode();
             browser.Get("Admin/Logon.aspx");
             browser.Submit("ibtnSubmit", new Dictionary<string, string>
             {
-                { "txtUserName", account }, { "txtPassword", password }, { "txtCode", browser.Cookies["yzmcode"] }, { "cbCook", remember ? "on" : null }
+                { "txtUserName", account }, { "txtPassword", password }, { "txtCode", code }, { "cbCook", remember ? "on" : null }
             });
             return browser;
+        }
+
+        /// <summary>
+        /// 取验证码图片 Admin/yzm.aspx 并读出图上的四位数字：逐位以图片所用的字体画出各个候选数字，取与图片最接近的一个
+        /// </summary>
+        public string PictureCode()
+        {
+            Get("Admin/yzm.aspx");
+            using (Bitmap picture = new Bitmap(new System.IO.MemoryStream(Response.Content.ReadAsByteArrayAsync().Result)))
+            {
+                string code = "";
+                for (int i = 0; i < 4; i++)
+                    code += Enumerable.Range(0, 10).OrderBy(d => Difference(picture, code + d)).First();
+                return code;
+            }
+        }
+
+        private static long Difference(Bitmap picture, string text)
+        {
+            using (Bitmap bmp = new Bitmap(picture.Width, picture.Height))
+            using (Graphics g = Graphics.FromImage(bmp))
+            using (Font font = new Font(FontFamily.GenericSansSerif, 16, FontStyle.Bold, GraphicsUnit.Pixel))
+            {
+                g.Clear(Color.White);
+                g.DrawString(text, font, Brushes.DarkRed, 6, 2);
+                long difference = 0;
+                for (int x = 0; x < bmp.Width; x++)
+                    for (int y = 0; y < bmp.Height; y++)
+                        if (bmp.GetPixel(x, y).ToArgb() != picture.GetPixel(x, y).ToArgb()) difference++;
+                return difference;
+            }
         }
 
         public Browser(bool followRedirects = true)

@@ -24,7 +24,7 @@ namespace Norvalin.WebUI.Admin
         {
             string AdminID = Request.Cookies["Admin_cook_AdminID"] != null ? (Request.Cookies["Admin_cook_AdminID"].Value) : "";
             int _AdminID = 0;
-            if (AdminID != "" && int.TryParse(AdminID, out _AdminID))
+            if (AdminID != "" && int.TryParse(AdminID, out _AdminID) && AdminPageBase.HasTicket(AdminID))
             {
                 if (Norvalin.BLL.Admin.Admin.Exists(_AdminID))
                     Response.Redirect("Default.aspx");
@@ -32,7 +32,9 @@ namespace Norvalin.WebUI.Admin
         }
         protected void ibtnSubmit_Click(object sender, ImageClickEventArgs e)
         {
-            if (Request.Cookies["yzmcode"] == null || string.Compare(Request.Cookies["yzmcode"].Value, txtCode.Text, true) != 0)
+            string code = Session["yzmcode"] as string;
+            Session.Remove("yzmcode");
+            if (code == null || string.Compare(code, txtCode.Text, true) != 0)
             {
                 WebUtils.Alert(this.Page, "验证码错误！", false);
             }
@@ -46,15 +48,19 @@ namespace Norvalin.WebUI.Admin
                 {
                     HttpCookie cookName = new HttpCookie("Admin_cook_AdminName");
                     HttpCookie cookCount = new HttpCookie("Admin_cook_AdminID");
+                    HttpCookie cookTicket = new HttpCookie("Admin_cook_Ticket");
                     cookName.Value = txtUserName.Text.Trim();
                     cookCount.Value = id.ToString();
+                    cookTicket.Value = FormsAuthentication.Encrypt(new FormsAuthenticationTicket(id.ToString(), cbCook.Checked, 31 * 24 * 60));
                     if (cbCook.Checked == true)
                     {
                         cookName.Expires = System.DateTime.Now.AddDays(31);
                         cookCount.Expires = System.DateTime.Now.AddDays(31);
+                        cookTicket.Expires = System.DateTime.Now.AddDays(31);
                     }
                     Response.Cookies.Add(cookName);
                     Response.Cookies.Add(cookCount);
+                    Response.Cookies.Add(cookTicket);
                     Response.Redirect("Default.aspx");
                 }
             }

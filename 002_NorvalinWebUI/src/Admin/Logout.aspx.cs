@@ -12,11 +12,14 @@ namespace Norvalin.WebUI.Admin
         {
             HttpCookie cookieName = new HttpCookie("Admin_cook_AdminName");
             HttpCookie cookieID = new HttpCookie("Admin_cook_AdminID");
+            HttpCookie cookieTicket = new HttpCookie("Admin_cook_Ticket");
 
             cookieName.Expires = DateTime.Now.AddDays(-1);
             cookieID.Expires = DateTime.Now.AddDays(-1);
+            cookieTicket.Expires = DateTime.Now.AddDays(-1);
             Response.Cookies.Add(cookieName);
             Response.Cookies.Add(cookieID);
+            Response.Cookies.Add(cookieTicket);
             Response.Redirect("Logon.aspx");
         }
     }

@@ -18,7 +18,7 @@ namespace Norvalin.WebUI.Admin
         protected void Page_Load(object sender, EventArgs e)
         {
             Response.Cache.SetNoStore();
-            lblID.Text = Request.QueryString["id"] ?? "0";
+            if (!IsPostBack) lblID.Text = Request.QueryString["id"] ?? "0";
             if (txtTogethersSposStuffIDs.Text.Trim().Length > 0)
                 divTogethersSposStuffIDs.InnerHtml = txtTogethersSposStuffIDs.Text;
             if (txtAccessoriesSposStuffIDs.Text.Trim().Length > 0)
@@ -324,6 +324,7 @@ namespace Norvalin.WebUI.Admin
                 }
                 catch
                 {
+                    WebUtils.Alert(this.Page, "添加标签“" + TagStr + "”失败！", false);
                 }
             }
         }
@@ -335,6 +336,7 @@ namespace Norvalin.WebUI.Admin
             }
             catch
             {
+                WebUtils.Alert(this.Page, "删除标签失败！", false);
             }
         }
         #endregion
@@ -348,14 +350,15 @@ namespace Norvalin.WebUI.Admin
         {
             if (File1.PostedFile.FileName.Trim().Length > 0)
             {
-                if (File1.PostedFile.ContentType.IndexOf("jpeg") >= 0 ||
+                if ((File1.PostedFile.ContentType.IndexOf("jpeg") >= 0 ||
                   File1.PostedFile.ContentType.IndexOf("bmp") >= 0 ||
                   File1.PostedFile.ContentType.IndexOf("gif") >= 0 ||
-                  File1.PostedFile.ContentType.IndexOf("png") >= 0)
+                  File1.PostedFile.ContentType.IndexOf("png") >= 0) && WebUtils.IsPicFile(File1.PostedFile.FileName))
                 {
                     try
                     {
                         System.Drawing.Image img = System.Drawing.Image.FromStream(File1.PostedFile.InputStream);
+                        img.Dispose();
                         Norvalin.WebUI.Common.XImage sz = new XImage();
                         string strPicPath = "file/spu/Pic/";
                         string strPicFileName = System.DateTime.Now.ToString("yyyyMMdd") + GetRndNum("0,1,2,3,4,5,6,7,8,9", 4);

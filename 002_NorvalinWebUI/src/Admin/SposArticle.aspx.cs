@@ -74,14 +74,14 @@ namespace Norvalin.WebUI.Admin
         }
         protected void ddlPage_SelectedIndexChanged(object sender, EventArgs e)
         {
-            Response.Redirect(Request.CurrentExecutionFilePath + "?page=" + ddlPage.SelectedValue + "&t=" + txtTag.Text);
+            Response.Redirect(Request.CurrentExecutionFilePath + "?page=" + ddlPage.SelectedValue + "&t=" + HttpUtility.UrlEncode(txtTag.Text));
         }
         /// <summary>
         /// 查询
         /// </summary>
         protected void btnSearch_Click(object sender, EventArgs e)
         {
-            Response.Redirect(Request.CurrentExecutionFilePath + "?t=" + txtTag.Text);
+            Response.Redirect(Request.CurrentExecutionFilePath + "?t=" + HttpUtility.UrlEncode(txtTag.Text));
         }
         /// <summary>
         /// ＊＊＊＊返回对应标记处理后的字符(修改红色)
@@ -90,7 +90,7 @@ namespace Norvalin.WebUI.Admin
         {
             if (tag.Trim().Length > 0)
             {
-                string temp = T.Replace(tag.Trim(), "<font color='red'>" + tag.Trim() + "</font>");
+                string temp = T.Replace(tag.Trim(), "<font color='red'>" + HttpUtility.HtmlEncode(tag.Trim()) + "</font>");
                 return temp;
             }
             else

@@ -20,7 +20,7 @@ namespace Norvalin.WebUI.Admin
         protected void Page_Load(object sender, EventArgs e)
         {
             Response.Cache.SetNoStore();
-            lblID.Text = Request.QueryString["id"] ?? "0";
+            if (!IsPostBack) lblID.Text = Request.QueryString["id"] ?? "0";
 
             if (!IsPostBack)
             {
@@ -197,7 +197,7 @@ namespace Norvalin.WebUI.Admin
                 mt.TagName = TagStr;
 
                 try { Norvalin.BLL.Article.SposArticleTag.Add(mt); }
-                catch { }
+                catch { WebUtils.Alert(Page, "添加标签“" + TagStr + "”失败！", false); }
             }
         }
 
@@ -207,7 +207,7 @@ namespace Norvalin.WebUI.Admin
         private void DeleteTag(int xId)
         {
             try { Norvalin.BLL.Article.SposArticleTag.Delete(xId); }
-            catch { }
+            catch { WebUtils.Alert(Page, "删除标签失败！", false); }
         }
         #endregion
 
@@ -227,12 +227,13 @@ namespace Norvalin.WebUI.Admin
         {
             if (File1.PostedFile.FileName.Trim().Length > 0)
             {
-                if (File1.PostedFile.ContentType.IndexOf("jpeg") >= 0 || File1.PostedFile.ContentType.IndexOf("bmp") >= 0
-                                || File1.PostedFile.ContentType.IndexOf("gif") >= 0 || File1.PostedFile.ContentType.IndexOf("png") >= 0)
+                if ((File1.PostedFile.ContentType.IndexOf("jpeg") >= 0 || File1.PostedFile.ContentType.IndexOf("bmp") >= 0
+                                || File1.PostedFile.ContentType.IndexOf("gif") >= 0 || File1.PostedFile.ContentType.IndexOf("png") >= 0) && WebUtils.IsPicFile(File1.PostedFile.FileName))
                 {
                     try
                     {
                         System.Drawing.Image image = System.Drawing.Image.FromStream(File1.PostedFile.InputStream);
+                        image.Dispose();
                         XImage oXImage = new XImage();
 
                         string Path = "file/atl/Pic/";

@@ -47,6 +47,7 @@ namespace Norvalin.WebUI.Admin
             lblCount.Text = count.ToString();
             lblPageCount.Text = Pager1.PageCount.ToString();
             lblPageIndex.Text = page.ToString();
+            this.ddlPage.Items.Clear();
             for (int i = 1; i <= Pager1.PageCount; i++)
             {
                 this.ddlPage.Items.Add(new ListItem(i.ToString(), i.ToString()));
@@ -62,19 +63,19 @@ namespace Norvalin.WebUI.Admin
 
         protected void ddlPage_SelectedIndexChanged(object sender, EventArgs e)
         {
-            Response.Redirect(Request.CurrentExecutionFilePath + "?page=" + this.ddlPage.SelectedValue + "&t=" + this.txtTag.Text);
+            Response.Redirect(Request.CurrentExecutionFilePath + "?page=" + this.ddlPage.SelectedValue + "&t=" + HttpUtility.UrlEncode(this.txtTag.Text));
         }
 
         protected void btnSearch_Click(object sender, EventArgs e)
         {
-            Response.Redirect(Request.CurrentExecutionFilePath + "?t=" + this.txtTag.Text);
+            Response.Redirect(Request.CurrentExecutionFilePath + "?t=" + HttpUtility.UrlEncode(this.txtTag.Text));
         }
 
         protected string GetTitleTag(string T)
         {
             if (this.tag.Trim().Length > 0)
             {
-                string State = T.Replace(this.tag.Trim(), "<font color='red'>" + this.tag.Trim() + "</font>");
+                string State = T.Replace(this.tag.Trim(), "<font color='red'>" + HttpUtility.HtmlEncode(this.tag.Trim()) + "</font>");
                 return State;
             }
             else
@@ -97,6 +98,7 @@ namespace Norvalin.WebUI.Admin
                 {
                     BLL.Article.SposArticleCategory.Delete(classID);
                     WebUtils.Alert(this.Page, "删除资讯分类成功！", false);
+                    this.getData();
                 }
                 catch
                 {

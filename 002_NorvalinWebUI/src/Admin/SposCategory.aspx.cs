@@ -51,6 +51,7 @@ namespace Norvalin.WebUI.Admin
             lblPageCount.Text = Pager1.PageCount.ToString();
             lblPageIndex.Text = pageIndex.ToString();
 
+            ddlPage.Items.Clear();
             for (int i = 1; i <= Pager1.PageCount; i++)
             {
                 ddlPage.Items.Add(new ListItem(i.ToString(), i.ToString()));
@@ -65,12 +66,12 @@ namespace Norvalin.WebUI.Admin
 
         protected void ddlPage_SelectedIndexChanged(object sender, EventArgs e)
         {
-            Response.Redirect(Request.CurrentExecutionFilePath + '?' + "page=" + ddlPage.SelectedValue + "&t=" + txtTag.Text);
+            Response.Redirect(Request.CurrentExecutionFilePath + '?' + "page=" + ddlPage.SelectedValue + "&t=" + HttpUtility.UrlEncode(txtTag.Text));
         }
 
         protected void btnSearch_Click(object sender, EventArgs e)
         {
-            Response.Redirect(Request.CurrentExecutionFilePath + '?' + "t=" + txtTag.Text);
+            Response.Redirect(Request.CurrentExecutionFilePath + '?' + "t=" + HttpUtility.UrlEncode(txtTag.Text));
         }
 
         /// <summary>
@@ -80,7 +81,7 @@ namespace Norvalin.WebUI.Admin
         {
             if (tag.Trim().Length > 0)
             {
-                string arctitle = T.Replace(tag.Trim(), "<font color='red'>" + tag.Trim() + "</font>");
+                string arctitle = T.Replace(tag.Trim(), "<font color='red'>" + HttpUtility.HtmlEncode(tag.Trim()) + "</font>");
                 return arctitle;
             }
             else
@@ -101,6 +102,7 @@ namespace Norvalin.WebUI.Admin
                 {
                     Norvalin.BLL.Spos.SposCategory.Delete(id);
                     WebUtils.Alert(Page, "删除食谱主分类成功！", false);
+                    getData();
                 }
                 catch
                 {

@@ -16,7 +16,7 @@ namespace Norvalin.WebUI.Admin
         protected void Page_Load(object sender, EventArgs e)
         {
             Response.Cache.SetNoStore();
-            lblID.Text = Request.QueryString["id"] ?? "0";
+            if (!IsPostBack) lblID.Text = Request.QueryString["id"] ?? "0";
             if (!IsPostBack)
             {
                 getData();
@@ -79,17 +79,17 @@ namespace Norvalin.WebUI.Admin
         /// </summary>
         private void setType(int xId)
         {
-            int pId = BLL.Spos.SposCategory.GetModel(xId).ParentID;
+            int pId = BLL.Spos.SposCategory.GetModel(xId)?.ParentID ?? -1;
             if (pId > 0)
             {
-                int ppId = BLL.Spos.SposCategory.GetModel(pId).ParentID;
+                int ppId = BLL.Spos.SposCategory.GetModel(pId)?.ParentID ?? -1;
                 if (ppId == 0)
                 {
                     ddlParentID.SelectedValue = pId.ToString();
                     getParentID2(pId.ToString(),xId);
                 }
             }
-            else
+            else if (pId == 0)
             {
                 ddlParentID.SelectedValue = xId.ToString();
                 getParentID2(xId.ToString(), 0);

@@ -18,7 +18,7 @@ namespace Norvalin.WebUI.Admin
         {
             Response.Cache.SetNoStore();
 
-            lblID.Text = Request.QueryString["id"] ?? "0";
+            if (!IsPostBack) lblID.Text = Request.QueryString["id"] ?? "0";
 
             if (!IsPostBack) {
                 getMCategory();
@@ -89,16 +89,16 @@ namespace Norvalin.WebUI.Admin
         /// <param name="xId"></param>
         private void setType(Int32 xId)
         {
-            Int32 tPid = BLL.Spos.SposFunctionCategory.GetModel(xId).ParentID;
+            Int32 tPid = BLL.Spos.SposFunctionCategory.GetModel(xId)?.ParentID ?? -1;
 
             if (tPid > 0) {
-                Int32 tPid2 = BLL.Spos.SposFunctionCategory.GetModel(tPid).ParentID;
+                Int32 tPid2 = BLL.Spos.SposFunctionCategory.GetModel(tPid)?.ParentID ?? -1;
 
                 if (tPid2 == 0) {
                     ddlParentID.SelectedValue = tPid.ToString();
                     getParentID2(tPid.ToString(), xId);
                 }
-            } else {
+            } else if (tPid == 0) {
                 ddlParentID.SelectedValue = xId.ToString();
                 getParentID2(xId.ToString(), 0);
             }

@@ -56,6 +56,7 @@ namespace Norvalin.WebUI.Admin
             lblPageCount.Text = Pager1.PageCount.ToString();
             lblPageIndex.Text = tPageIndex.ToString();
 
+            ddlPage.Items.Clear();
             for (int j = 1; j <= Pager1.PageCount; j++) {
                 ddlPage.Items.Add(new ListItem(j.ToString(), j.ToString()));
             }
@@ -74,7 +75,7 @@ namespace Norvalin.WebUI.Admin
         /// </summary>
         protected void ddlPage_SelectedIndexChanged(object sender, EventArgs e)
         {
-            Response.Redirect(Request.CurrentExecutionFilePath + "?page=" + ddlPage.SelectedValue + "&t=" + txtTag.Text);
+            Response.Redirect(Request.CurrentExecutionFilePath + "?page=" + ddlPage.SelectedValue + "&t=" + HttpUtility.UrlEncode(txtTag.Text));
         }
 
         /// <summary>
@@ -82,7 +83,7 @@ namespace Norvalin.WebUI.Admin
         /// </summary>
         protected void btnSearch_Click(object sender, EventArgs e)
         {
-            Response.Redirect(Request.CurrentExecutionFilePath + "?t=" + txtTag.Text);
+            Response.Redirect(Request.CurrentExecutionFilePath + "?t=" + HttpUtility.UrlEncode(txtTag.Text));
         }
 
         /// <summary>
@@ -91,7 +92,7 @@ namespace Norvalin.WebUI.Admin
         protected string GetTitleTag(string T)
         {
             if (tag.Trim().Length > 0) {
-                string rTitle = T.Replace(tag.Trim(), "<font color='red'>" + tag.Trim() + "</font>");
+                string rTitle = T.Replace(tag.Trim(), "<font color='red'>" + HttpUtility.HtmlEncode(tag.Trim()) + "</font>");
                 return rTitle;
             } else {
                 return T;
@@ -113,6 +114,7 @@ namespace Norvalin.WebUI.Admin
                 try {
                     BLL.Spos.SposLocalCategory.Delete(tUid);
                     WebUtils.Alert(this.Page, "删除食谱地区分类成功！", false);
+                    getData();
                 } catch {
                     WebUtils.Alert(this.Page, "失败了，请重新操作！", false);
                 }

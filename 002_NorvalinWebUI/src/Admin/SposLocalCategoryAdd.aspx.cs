@@ -16,7 +16,7 @@ namespace Norvalin.WebUI.Admin
         protected void Page_Load(object sender, EventArgs e)
         {
             Response.Cache.SetNoStore();
-            lblID.Text = Request.QueryString["id"] ?? "0";
+            if (!IsPostBack) lblID.Text = Request.QueryString["id"] ?? "0";
             if (!IsPostBack)
             {
                 this.getMCategory();
@@ -71,17 +71,17 @@ namespace Norvalin.WebUI.Admin
 
         private void setType(int xId)
         {
-            int pID = Norvalin.BLL.Spos.SposLocalCategory.GetModel(xId).ParentID;
+            int pID = Norvalin.BLL.Spos.SposLocalCategory.GetModel(xId)?.ParentID ?? -1;
             if (pID > 0)
             {
-                int ppID = Norvalin.BLL.Spos.SposLocalCategory.GetModel(pID).ParentID;
+                int ppID = Norvalin.BLL.Spos.SposLocalCategory.GetModel(pID)?.ParentID ?? -1;
                 if (ppID == 0)
                 {
                     this.ddlParentID.SelectedValue = pID.ToString();
                     getParentID2(pID.ToString(), xId);
                 }
             }
-            else
+            else if (pID == 0)
             {
                 this.ddlParentID.SelectedValue = xId.ToString();
                 getParentID2(xId.ToString(), 0);

@@ -55,6 +55,7 @@ namespace Norvalin.WebUI.Admin
             lblCount.Text = totalCount.ToString();
             lblPageCount.Text = Pager1.PageCount.ToString();
             lblPageIndex.Text = currentPageIndex.ToString();
+            ddlPage.Items.Clear();
             for (int i = 1; i <= Pager1.PageCount; i++)
             {
                 ddlPage.Items.Add(new ListItem(i.ToString(), i.ToString()));
@@ -70,14 +71,14 @@ namespace Norvalin.WebUI.Admin
         }
         protected void ddlPage_SelectedIndexChanged(object sender, EventArgs e)
         {
-            Response.Redirect(Request.CurrentExecutionFilePath + "?page=" + ddlPage.SelectedValue + "&t=" + txtTag.Text);
+            Response.Redirect(Request.CurrentExecutionFilePath + "?page=" + ddlPage.SelectedValue + "&t=" + HttpUtility.UrlEncode(txtTag.Text));
         }
         /// <summary>
         /// 查询
         /// </summary>
         protected void btnSearch_Click(object sender, EventArgs e)
         {
-            Response.Redirect(Request.CurrentExecutionFilePath + "?t=" + txtTag.Text);
+            Response.Redirect(Request.CurrentExecutionFilePath + "?t=" + HttpUtility.UrlEncode(txtTag.Text));
         }
         /// <summary>
         /// ＊＊＊＊返回对应标记处理后的字符(修改红色)
@@ -86,7 +87,7 @@ namespace Norvalin.WebUI.Admin
         {
             if (tag.Trim().Length > 0)
             {
-                string temp = T.Replace(tag.Trim(), "<font color='red'>" + tag.Trim() + "</font>");
+                string temp = T.Replace(tag.Trim(), "<font color='red'>" + HttpUtility.HtmlEncode(tag.Trim()) + "</font>");
                 return temp;
             }
             else
@@ -104,6 +105,7 @@ namespace Norvalin.WebUI.Admin
                 {
                     Norvalin.BLL.Spos.SposNutrition.Delete(Id);
                     WebUtils.Alert(this.Page, "删除食谱营养素分类成功！", false);
+                    getData();
                 }
                 catch 
                 {

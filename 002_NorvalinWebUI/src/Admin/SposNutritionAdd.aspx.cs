@@ -38,9 +38,9 @@ namespace Norvalin.WebUI.Admin
         {
             // Stops the browser from storing this admin form.
             Response.Cache.SetNoStore();
-            // Set on every request so the submit handler knows whether it is updating; a missing
-            // id means add.
-            lblID.Text = Request.QueryString["id"] ?? "0";
+            // Set on the first request and kept in view state, so the submit handler knows whether
+            // it is updating; a missing id, or one with no record, means add.
+            if (!IsPostBack) lblID.Text = Request.QueryString["id"] ?? "0";
             if (!IsPostBack)
             {
                 txtDatetime.Text = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
@@ -71,6 +71,7 @@ namespace Norvalin.WebUI.Admin
                     txtAbstract.Text = sModel.Abstract;
                     txtContent.Text = sModel.Content;
                     txtCreateDT.Text = sModel.CreateDT.ToString();
+                    txtDatetime.Text = sModel.CreateDT.ToString();
                     txtDeficiency.Text = sModel.Deficiency;
                     txtExcessivePerformance.Text = sModel.ExcessivePerformance;
                     txtExtendedAttributes.Text = sModel.ExtendedAttributes;
@@ -98,21 +99,21 @@ namespace Norvalin.WebUI.Admin
         /// <summary>
         /// Selects the saved type in the two-level lists: a child of a top-level type selects its
         /// parent first and then itself, and a top-level type selects only itself. Deeper types
-        /// leave the lists unchanged.
+        /// and types that were deleted leave the lists unchanged.
         /// </summary>
         private void setType(int xId)
         {
-            int pId = Norvalin.BLL.Spos.SposNutritionType.GetModel(xId).ParentID;
+            int pId = Norvalin.BLL.Spos.SposNutritionType.GetModel(xId)?.ParentID ?? -1;
             if (pId > 0)
             {
-                int ppId = Norvalin.BLL.Spos.SposNutritionType.GetModel(pId).ParentID;
+                int ppId = Norvalin.BLL.Spos.SposNutritionType.GetModel(pId)?.ParentID ?? -1;
                 if (ppId == 0)
                 {
                     ddlParentID.SelectedValue = pId.ToString();
                     getParentID2(pId.ToString(), xId);
                 }
             }
-            else
+            else if (pId == 0)
             {
                 ddlParentID.SelectedValue = xId.ToString();
                 getParentID2(xId.ToString(), 0);

@@ -69,6 +69,7 @@ namespace Norvalin.WebUI.Admin
             lblCount.Text = RecordCount.ToString();
             lblPageCount.Text = Pager1.PageCount.ToString();
             lblPageIndex.Text = xId.ToString();
+            ddlPage.Items.Clear();
             // Offers one entry per page so the user can jump straight to it.
             for (int i = 1; i <= Pager1.PageCount; i++)
             {
@@ -87,12 +88,12 @@ namespace Norvalin.WebUI.Admin
         protected void ddlPage_SelectedIndexChanged(object sender, EventArgs e)
         {
             // Changing page keeps the search term in the link.
-            Response.Redirect(Request.CurrentExecutionFilePath + "?page=" + ddlPage.SelectedValue + "&t=" + txtTag.Text);
+            Response.Redirect(Request.CurrentExecutionFilePath + "?page=" + ddlPage.SelectedValue + "&t=" + HttpUtility.UrlEncode(txtTag.Text));
         }
 
         protected void btnSearch_Click(object sender, EventArgs e)
         {
-            Response.Redirect(Request.CurrentExecutionFilePath + "?t=" + txtTag.Text);
+            Response.Redirect(Request.CurrentExecutionFilePath + "?t=" + HttpUtility.UrlEncode(txtTag.Text));
         }
 
         protected string GetTitleTag(string T)
@@ -100,7 +101,7 @@ namespace Norvalin.WebUI.Admin
             if (tag.Trim().Length > 0)
             {
                 // Highlights every occurrence of the term, matched case-sensitively.
-                string retStr = T.Replace(tag.Trim(), "<font color='red'>" + tag.Trim() + "</font>");
+                string retStr = T.Replace(tag.Trim(), "<font color='red'>" + HttpUtility.HtmlEncode(tag.Trim()) + "</font>");
                 return retStr;
             }
             else
@@ -125,6 +126,7 @@ namespace Norvalin.WebUI.Admin
                 {
                     Norvalin.BLL.Spos.SposNutritionType.Delete(xId);
                     WebUtils.Alert(this.Page, "删除食谱营养素分类成功！", false);
+                    getData();
                 }
                 catch { WebUtils.Alert(this.Page, "失败了，请重新操作！", false); }
             }

@@ -57,6 +57,7 @@ namespace Norvalin.WebUI.Admin
             lblPageCount.Text = Pager1.PageCount.ToString();
             lblPageIndex.Text = iPage.ToString();
 
+            ddlPage.Items.Clear();
             for (int i = 1; i <= Pager1.PageCount; i++)
             {
                 ddlPage.Items.Add(new ListItem(i.ToString(), i.ToString()));
@@ -73,12 +74,12 @@ namespace Norvalin.WebUI.Admin
 
         protected void ddlPage_SelectedIndexChanged(object sender, EventArgs e)
         {
-            Response.Redirect(Request.CurrentExecutionFilePath + "?page=" + ddlPage.SelectedValue + "&t=" + txtTag.Text);
+            Response.Redirect(Request.CurrentExecutionFilePath + "?page=" + ddlPage.SelectedValue + "&t=" + HttpUtility.UrlEncode(txtTag.Text));
         }
 
         protected void btnSearch_Click(object sender, EventArgs e)
         {
-            Response.Redirect(Request.CurrentExecutionFilePath + "?t=" + txtTag.Text);
+            Response.Redirect(Request.CurrentExecutionFilePath + "?t=" + HttpUtility.UrlEncode(txtTag.Text));
         }
 
         protected string GetTitleTag(string T)
@@ -86,7 +87,7 @@ namespace Norvalin.WebUI.Admin
 
             if (tag.Trim().Length > 0)
             {
-                string strtemp = T.Replace(tag.Trim(), "<font color='red'>" + tag.Trim() + "</font>");
+                string strtemp = T.Replace(tag.Trim(), "<font color='red'>" + HttpUtility.HtmlEncode(tag.Trim()) + "</font>");
                 return strtemp;
             }
             else
@@ -110,6 +111,7 @@ namespace Norvalin.WebUI.Admin
                 {
                     Norvalin.BLL.Spos.SposOtherCategory.Delete(iId);
                     Norvalin.WebUI.Common.WebUtils.Alert(this.Page, "删除食谱主分类成功！", false);
+                    getData();
                 }
                 catch
                 {

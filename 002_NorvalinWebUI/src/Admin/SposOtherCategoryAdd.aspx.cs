@@ -13,7 +13,7 @@ namespace Norvalin.WebUI.Admin
         protected void Page_Load(object sender, EventArgs e)
         {
             Response.Cache.SetNoStore();
-            lblID.Text = Request.QueryString["id"] ?? "0";
+            if (!IsPostBack) lblID.Text = Request.QueryString["id"] ?? "0";
             if (!IsPostBack)
             {
                 getMCategory();
@@ -72,18 +72,18 @@ namespace Norvalin.WebUI.Admin
         }
         private void setType(int xId)
         {
-            int parentId = Norvalin.BLL.Spos.SposOtherCategory.GetModel(xId).ParentID;
+            int parentId = Norvalin.BLL.Spos.SposOtherCategory.GetModel(xId)?.ParentID ?? -1;
             if (parentId > 0)
             {
                 //分类修改
-                int rs = Norvalin.BLL.Spos.SposOtherCategory.GetModel(parentId).ParentID;
+                int rs = Norvalin.BLL.Spos.SposOtherCategory.GetModel(parentId)?.ParentID ?? -1;
                 if (rs == 0)
                 {
                     ddlParentID.SelectedValue = parentId.ToString();
                     getParentID2(parentId.ToString(), xId);
                 }
             }
-            else
+            else if (parentId == 0)
             {
                 ddlParentID.SelectedValue = xId.ToString();
                 getParentID2(xId.ToString(), 0);

@@ -52,6 +52,7 @@ namespace Norvalin.WebUI.Admin
             lblCount.Text = icount.ToString();
             lblPageCount.Text = Pager1.PageCount.ToString();
             lblPageIndex.Text = iPage.ToString();
+            ddlPage.Items.Clear();
             for (int i = 1; i <= Pager1.PageCount; i++)
             {
                 ddlPage.Items.Add(new ListItem(i.ToString(), i.ToString()));
@@ -69,12 +70,12 @@ namespace Norvalin.WebUI.Admin
 
         protected void ddlPage_SelectedIndexChanged(object sender, EventArgs e)
         {
-            Response.Redirect(Request.CurrentExecutionFilePath + "?page=" + ddlPage.SelectedValue + "&t=" + txtTag.Text);
+            Response.Redirect(Request.CurrentExecutionFilePath + "?page=" + ddlPage.SelectedValue + "&t=" + HttpUtility.UrlEncode(txtTag.Text));
         }
 
         protected void btnSearch_Click(object sender, EventArgs e)
         {
-            Response.Redirect(Request.CurrentExecutionFilePath + "?t=" + txtTag.Text);
+            Response.Redirect(Request.CurrentExecutionFilePath + "?t=" + HttpUtility.UrlEncode(txtTag.Text));
         }
         /// <summary>
         /// 查找高亮显示
@@ -83,7 +84,7 @@ namespace Norvalin.WebUI.Admin
         {
             if (tag.Trim().Length > 0)
             {
-                string reStr = T.Replace(tag.Trim(), "<font color='red'>" + tag.Trim() + "</font>");
+                string reStr = T.Replace(tag.Trim(), "<font color='red'>" + HttpUtility.HtmlEncode(tag.Trim()) + "</font>");
                 return reStr;
             }
             else
@@ -101,6 +102,8 @@ namespace Norvalin.WebUI.Admin
                     Norvalin.BLL.Spos.SposStuff.Delete(xId);
 
                     Norvalin.WebUI.Common.WebUtils.Alert(this.Page, "删除食谱营养素分类成功！", false);
+
+                    getData();
                 }
                 catch
                 {

@@ -44,7 +44,7 @@ namespace Norvalin.WebUI.Admin
         {
             Response.Cache.SetNoStore();
 
-            lblID.Text = Request.QueryString["id"] == null ? "0" : Request.QueryString["id"];
+            if (!IsPostBack) lblID.Text = Request.QueryString["id"] == null ? "0" : Request.QueryString["id"];
 
             if (!IsPostBack)
             {
@@ -76,6 +76,7 @@ namespace Norvalin.WebUI.Admin
                     txtAbstract.Text = model.Abstract;
                     txtContent.Text = model.Content;
                     txtCreateDT.Text = model.CreateDT.ToString();
+                    txtDatetime.Text = model.CreateDT.ToString();
                     txtDeficiency.Text = model.Deficiency;
                     txtExcessivePerformance.Text = model.ExcessivePerformance;
                     txtExtendedAttributes.Text = model.ExtendedAttributes;
@@ -106,10 +107,10 @@ namespace Norvalin.WebUI.Admin
         private void setType(int xId)
         {
 
-            int pId = Norvalin.BLL.Spos.SposNutritionType.GetModel(xId).ParentID;
+            int pId = Norvalin.BLL.Spos.SposNutritionType.GetModel(xId)?.ParentID ?? -1;
             if (pId > 0)
             {
-                int ppId = Norvalin.BLL.Spos.SposNutritionType.GetModel(pId).ParentID;
+                int ppId = Norvalin.BLL.Spos.SposNutritionType.GetModel(pId)?.ParentID ?? -1;
                 if (ppId == 0)
                 {
                     ddlParentID.SelectedValue = pId.ToString();
@@ -117,7 +118,7 @@ namespace Norvalin.WebUI.Admin
 
                 }
             }
-            else
+            else if (pId == 0)
             {
                 ddlParentID.SelectedValue = xId.ToString();
                 getParentID2(xId.ToString(), 0);

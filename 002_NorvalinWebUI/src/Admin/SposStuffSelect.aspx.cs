@@ -48,7 +48,7 @@ namespace Norvalin.WebUI.Admin
                     {
                         if (strArray[i].Trim().Length > 0)
                         {
-                            if (i == 0)
+                            if (strWhere.EndsWith("And("))
                                 strWhere += " Name like '%" + strArray[i].Trim().Replace("'", "''") + "%'";
                             else
                                 strWhere += " or Name like '%" + strArray[i].Trim().Replace("'", "''") + "%'";
@@ -58,7 +58,7 @@ namespace Norvalin.WebUI.Admin
                 else
                     strWhere += "Name like '%" + Tag.Trim().Replace("'", "''") + "%'";
 
-                strWhere += ")";
+                strWhere += strWhere.EndsWith("And(") ? "1=1)" : ")";
             }
             dlSposStuff.DataSource = Norvalin.BLL.Spos.SposStuff.GetModelList(strWhere);
             dlSposStuff.DataBind();

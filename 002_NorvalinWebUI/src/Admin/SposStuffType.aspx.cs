@@ -36,6 +36,7 @@ namespace Norvalin.WebUI.Admin
             lblCount.Text = RecordCount.ToString();
             lblPageCount.Text = Pager1.PageCount.ToString();
             lblPageIndex.Text = xId.ToString();
+            ddlPage.Items.Clear();
             for (int i = 1; i <= Pager1.PageCount; i++)
             {
                 ddlPage.Items.Add(new ListItem(i.ToString(), i.ToString()));
@@ -63,6 +64,7 @@ namespace Norvalin.WebUI.Admin
                 {
                     Norvalin.BLL.Spos.SposStuffType.Delete(xId);
                     WebUtils.Alert(this.Page, "删除食谱原料分类成功！", false);
+                    getData();
                 }
                 catch { WebUtils.Alert(this.Page, "失败了，请重新操作！", false); }
             }

@@ -15,7 +15,7 @@ namespace Norvalin.WebUI.Admin
         protected void Page_Load(object sender, EventArgs e)
         {
             Response.Cache.SetNoStore();
-            lblID.Text = ((Request.QueryString["id"] ?? "0"));
+            if (!IsPostBack) lblID.Text = ((Request.QueryString["id"] ?? "0"));
             if (!IsPostBack)
             {
                 getData();
@@ -56,18 +56,18 @@ namespace Norvalin.WebUI.Admin
 
         private void setType(int xId)
         {
-            int pId = Norvalin.BLL.Spos.SposStuffType.GetModel(xId).ParentID;
+            int pId = Norvalin.BLL.Spos.SposStuffType.GetModel(xId)?.ParentID ?? -1;
             int pId2;
             if (pId > 0)
             {
-                pId2 = Norvalin.BLL.Spos.SposStuffType.GetModel(pId).ParentID;
+                pId2 = Norvalin.BLL.Spos.SposStuffType.GetModel(pId)?.ParentID ?? -1;
                 if (pId2 == 0)
                 {
                     ddlParentID.SelectedValue = pId.ToString();
                     getParentID2(pId.ToString(), xId);
                 }
             }
-            else
+            else if (pId == 0)
             {
                 ddlParentID.SelectedValue = xId.ToString();
                 getParentID2(xId.ToString(), 0);

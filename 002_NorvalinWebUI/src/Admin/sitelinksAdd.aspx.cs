@@ -13,7 +13,7 @@ namespace Norvalin.WebUI.Admin
         protected void Page_Load(object sender, EventArgs e)
         {
             Response.Cache.SetNoStore();
-            lblID.Text = Request.QueryString["id"] ?? "0";
+            if (!IsPostBack) lblID.Text = Request.QueryString["id"] ?? "0";
             if (!IsPostBack)
             {
                 getData();

@@ -7,7 +7,7 @@ using System.Web;
 namespace Norvalin.WebUI.Admin
 {
     /// <summary>
-    /// 登录验证码图片：随机四位数字画在小图上，同样的数字写入 Cookie yzmcode，供 Logon.aspx 比对
+    /// 登录验证码图片：随机四位数字画在小图上，同样的数字存入 Session["yzmcode"]，供 Logon.aspx 比对一次
     /// </summary>
     public class yzm : System.Web.UI.Page
     {
@@ -15,7 +15,7 @@ namespace Norvalin.WebUI.Admin
         {
             Response.Cache.SetNoStore();
             string code = new Random().Next(10000).ToString("0000");
-            Response.Cookies.Add(new HttpCookie("yzmcode", code));
+            Session["yzmcode"] = code;
             using (Bitmap bmp = new Bitmap(60, 24))
             using (Graphics g = Graphics.FromImage(bmp))
             using (Font font = new Font(FontFamily.GenericSansSerif, 16, FontStyle.Bold, GraphicsUnit.Pixel))

@@ -29,7 +29,7 @@ namespace Norvalin.WebUI.Ajax
                 {
                     x.AppendLine("<Category>");
                     x.AppendLine("<Name>");
-                    x.AppendLine(tagtag.Name.ToString());
+                    x.AppendLine(System.Security.SecurityElement.Escape(tagtag.Name.ToString()));
                     x.AppendLine("</Name>");
                     x.AppendLine("<ID>");
                     x.AppendLine(tagtag.ID.ToString());

@@ -65,7 +65,7 @@ namespace Norvalin.WebUI.Common
         public static void SposCategoryListAdd(SposCategory model)
         {
             int mark = 0;
-            List<SposCategory> List = SposCategoryList;
+            List<SposCategory> List = new List<SposCategory>(SposCategoryList);
 
             for (int i = 0; i < List.Count; i++)
             {
@@ -122,7 +122,7 @@ namespace Norvalin.WebUI.Common
         /// <param name="Id">删除项ID</param>
         public static void SposCategoryListDelete(int Id)
         {
-            List<SposCategory> List = SposCategoryList;
+            List<SposCategory> List = new List<SposCategory>(SposCategoryList);
 
             for (int i = 0; i < List.Count; i++)
             {

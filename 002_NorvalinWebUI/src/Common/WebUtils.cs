@@ -115,7 +115,7 @@ namespace Norvalin.WebUI.Common
                 return "";
             }
             string type = file.PostedFile.ContentType;
-            if (type.IndexOf("jpeg") >= 0 || type.IndexOf("bmp") >= 0 || type.IndexOf("gif") >= 0 || type.IndexOf("png") >= 0)
+            if ((type.IndexOf("jpeg") >= 0 || type.IndexOf("bmp") >= 0 || type.IndexOf("gif") >= 0 || type.IndexOf("png") >= 0) && IsPicFile(file.PostedFile.FileName))
             {
                 try
                 {
@@ -130,6 +130,15 @@ namespace Norvalin.WebUI.Common
             }
             Alert(page, "请选择图片文件(BMP,JPG,GIF,PNG)", false);
             return "";
+        }
+
+        /// <summary>
+        /// 文件名是否以图片的扩展名（.jpg .jpeg .gif .bmp .png）结尾，上传的图片只以这些扩展名存入站点
+        /// </summary>
+        public static bool IsPicFile(string fileName)
+        {
+            string name = fileName.ToLower();
+            return name.EndsWith(".jpg") || name.EndsWith(".jpeg") || name.EndsWith(".gif") || name.EndsWith(".bmp") || name.EndsWith(".png");
         }
 
         /// <summary>

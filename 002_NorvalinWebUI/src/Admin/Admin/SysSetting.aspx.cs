@@ -134,12 +134,14 @@ namespace Norvalin.WebUI.Admin.Admin
         {
             String path = "/configuration/appSettings/add[@key='?']";
             String path2 = "/configuration/connectionStrings/add[@name='?']";
+            bool saved = true;
 
             //修改网站标题
             try {
                 WebConf.ConfigEdit(Server.MapPath("../../") + "Web.config",
                     path, "Title", "value", txtSiteName.Text);
             } catch {
+                saved = false;
             }
 
             //修改网站地址
@@ -147,6 +149,7 @@ namespace Norvalin.WebUI.Admin.Admin
                 WebConf.ConfigEdit(Server.MapPath("../../") + "Web.config",
                     path, "SitePath", "value", txtUrl.Text);
             } catch {
+                saved = false;
             }
 
             //修改关键字
@@ -154,6 +157,7 @@ namespace Norvalin.WebUI.Admin.Admin
                 WebConf.ConfigEdit(Server.MapPath("../../") + "Web.config",
                     path, "Keywords", "value", txtKeywords.Text);
             } catch {
+                saved = false;
             }
 
             //修改描述
@@ -161,6 +165,7 @@ namespace Norvalin.WebUI.Admin.Admin
                 WebConf.ConfigEdit(Server.MapPath("../../") + "Web.config",
                     path, "Description", "value", txtDescription.Text);
             } catch {
+                saved = false;
             }
 
             //修改数据库路径
@@ -168,6 +173,7 @@ namespace Norvalin.WebUI.Admin.Admin
                 WebConf.ConfigEdit(Server.MapPath("../../") + "Web.config",
                     path, "dataAccPath", "value", txtdataAccPath.Text);
             } catch {
+                saved = false;
             }
 
             //修改数据库类型
@@ -176,12 +182,14 @@ namespace Norvalin.WebUI.Admin.Admin
                     WebConf.ConfigEdit(Server.MapPath("../../") + "Web.config",
                         path, "dataType", "value", "sql");
                 } catch {
+                    saved = false;
                 }
             } else {
                 try {
                     WebConf.ConfigEdit(Server.MapPath("../../") + "Web.config",
                         path, "dataType", "value", "access");
                 } catch {
+                    saved = false;
                 }
             }
 
@@ -196,6 +204,7 @@ namespace Norvalin.WebUI.Admin.Admin
                 WebConf.ConfigEdit(Server.MapPath("../../") + "Web.config",
                     path2, "ConnStringDefault", "connectionString", tDbString);
             } catch {
+                saved = false;
             }
 
             //修改数据库路径
@@ -203,9 +212,10 @@ namespace Norvalin.WebUI.Admin.Admin
                 WebConf.ConfigEdit(Server.MapPath("../../") + "Web.config",
                     path, "dataPath", "value", txtDataPath.Text);
             } catch {
+                saved = false;
             }
 
-            WebUtils.Alert(this.Page, "修改成功！", false);
+            WebUtils.Alert(this.Page, saved ? "修改成功！" : "失败了，请重新操作！", false);
             getData();
         }
 
