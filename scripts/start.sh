@@ -29,7 +29,9 @@ $sql norvalin <"$root/database/norvalin.sql"
 dotnet build "$root/Norvalin.sln" -nologo -v q
 
 site=$root/002_NorvalinWebUI/src
-fastcgi-mono-server4 /applications=/:"$site"/ /socket=tcp:127.0.0.1:9000 >"$run/fastcgi.log" 2>&1 &
+# Web.config 一改，Mono 便当场卸载站点，正在保存设置的页面会被截断（空白页），随后的请求也会失败；
+# 故关掉 Mono 的文件监视：设置页存入 Web.config 的设置在下次启动时生效。
+MONO_MANAGED_WATCHER=disabled fastcgi-mono-server4 /applications=/:"$site"/ /socket=tcp:127.0.0.1:9000 >"$run/fastcgi.log" 2>&1 &
 echo $! >"$run/fastcgi.pid"
 
 cat >"$run/nginx.conf" <<CONF
