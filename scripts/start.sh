@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # 启动站点：安装所需软件，启动 MariaDB 并按 database/norvalin.sql 重建数据库，
-# 编译，再由 fastcgi-mono-server4 与 nginx 在 http://127.0.0.1:8080/ 提供 002_NorvalinWebUI/src。
+# 编译，再由 fastcgi-mono-server4 与 nginx 在 http://127.0.0.1:8080/ 提供 Norvalin.WebUI/src。
 set -e
 root=$(cd "$(dirname "$0")/.." && pwd)
 run=$root/.run
@@ -28,7 +28,7 @@ $sql norvalin <"$root/database/norvalin.sql"
 
 dotnet build "$root/Norvalin.sln" -nologo -v q
 
-site=$root/002_NorvalinWebUI/src
+site=$root/Norvalin.WebUI/src
 # Web.config 一改，Mono 便当场卸载站点，正在保存设置的页面会被截断（空白页），随后的请求也会失败；
 # 故关掉 Mono 的文件监视：设置页存入 Web.config 的设置在下次启动时生效。
 MONO_MANAGED_WATCHER=disabled fastcgi-mono-server4 /applications=/:"$site"/ /socket=tcp:127.0.0.1:9000 >"$run/fastcgi.log" 2>&1 &

@@ -32,9 +32,9 @@ namespace Norvalin.Tests.Support
         }
 
         /// <summary>
-        /// 站点的文件夹 002_NorvalinWebUI/src
+        /// 站点的文件夹 Norvalin.WebUI/src
         /// </summary>
-        public static readonly string SiteFolder = System.IO.Path.GetFullPath(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../002_NorvalinWebUI/src/"));
+        public static readonly string SiteFolder = System.IO.Path.GetFullPath(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../Norvalin.WebUI/src/"));
 
         /// <summary>
         /// 经 Admin/Logon.aspx 登录的浏览器：取验证码图片 Admin/yzm.aspx，填入图上的数字
