@@ -238,8 +238,8 @@ namespace Norvalin.WebUI.Admin
 
                         string Path = "file/atl/Pic/";
                         string NameStr = DateTime.Now.ToString("yyyyMMdd") + GetRndNum("0,1,2,3,4,5,6,7,8,9", 4);
-                        int num1 = File1.PostedFile.FileName.LastIndexOf(".");
-                        string extension = File1.PostedFile.FileName.Substring(num1);
+                        int iPosi = File1.PostedFile.FileName.LastIndexOf(".");
+                        string extension = File1.PostedFile.FileName.Substring(iPosi);
                         if (!System.IO.Directory.Exists(Server.MapPath("../" + Path + "Max/")))
                             System.IO.Directory.CreateDirectory(Server.MapPath("../" + Path + "Max/"));
                         if (!System.IO.Directory.Exists(Server.MapPath("../" + Path + "Min/")))
