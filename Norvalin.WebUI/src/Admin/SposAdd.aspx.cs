@@ -456,8 +456,7 @@ namespace Norvalin.WebUI.Admin
         private string GetRndNum(string str, int Leng)
         {
             Random rd = new Random();
-            string ss = str;
-            string[] ss2 = ss.Split(',');
+            string[] ss2 = str.Split(',');
             string sTemp = "";
             int a = 0;
             for (int i = 0; i < Leng; i++)
